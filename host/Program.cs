@@ -1,0 +1,99 @@
+// The program's start: plays the Unity player's part. Opens the scene named on the command line
+// (default Start), reads one command a line from standard input and prints what the game does.
+using System;
+using System.Globalization;
+using System.IO;
+using UnityEngine;
+
+public static class Program
+{
+    public static void Main(string[] args)
+    {
+        var log = new CollapsingLog(Console.Out);
+        Player.Output = log.Write;
+        Scenes.Register();
+        Player.LoadScene(args.Length > 0 ? args[0] : "Start");
+        Run(Console.In, log);
+        log.Flush();
+    }
+
+    /// <summary>Runs commands until quit, the end of input, or the game quits.</summary>
+    public static void Run(TextReader input, CollapsingLog log)
+    {
+        string line;
+        while (!Player.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0) continue;
+            string rest = words.Length > 1 ? words[1] : "";
+            try
+            {
+                if (!Command(words[0], rest, log)) return;
+            }
+            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
+            {
+                log.Write("bad command: " + line);
+            }
+            log.Flush();
+        }
+    }
+
+    static bool Command(string verb, string rest, CollapsingLog log)
+    {
+        switch (verb)
+        {
+            case "step":
+                int frames = rest == "" ? 1 : int.Parse(rest, CultureInfo.InvariantCulture);
+                for (int i = 0; i < frames && !Player.QuitRequested; i++) Player.Step();
+                return true;
+            case "key":
+                Input.Press(Enum.Parse<KeyCode>(rest));
+                return true;
+            case "click":
+                GUI.Click(rest);
+                return true;
+            case "slide":
+                GUI.Slide(float.Parse(rest, CultureInfo.InvariantCulture));
+                return true;
+            case "gui":
+                foreach (string drawn in GUI.Drawn) log.Write(drawn);
+                return true;
+            case "find":
+                GameObject go = Player.FindAny(rest);
+                if (go == null) log.Write(rest + ": not found");
+                else log.Write(string.Format(CultureInfo.InvariantCulture, "{0}: active={1} position={2:F2} rotation={3:F2} scale={4:F2}",
+                    rest, go.activeInHierarchy, go.transform.position, go.transform.eulerAngles, go.transform.localScale));
+                return true;
+            case "quit":
+                return false;
+            default:
+                log.Write("unknown command: " + verb);
+                return true;
+        }
+    }
+}
+
+/// <summary>Prints log lines, collapsing a line repeated right after itself into a count, as Unity's console can.</summary>
+public class CollapsingLog
+{
+    readonly TextWriter output;
+    string last;
+    int repeats;
+
+    public CollapsingLog(TextWriter output) { this.output = output; }
+
+    public void Write(string line)
+    {
+        if (line == last) { repeats++; return; }
+        Flush();
+        last = line;
+        output.WriteLine(line);
+    }
+
+    public void Flush()
+    {
+        if (repeats > 0) output.WriteLine("  (repeated " + repeats + " more times)");
+        repeats = 0;
+        output.Flush();
+    }
+}

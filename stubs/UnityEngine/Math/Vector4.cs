@@ -1,0 +1,10 @@
+// Stand-in for Unity's Vector4: a 4D float vector (the scripts only use it as a type).
+namespace UnityEngine
+{
+    public struct Vector4
+    {
+        public float x, y, z, w;
+
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+    }
+}

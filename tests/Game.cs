@@ -1,0 +1,41 @@
+// Test helper: starts the host's scenes in process on a fresh player, feeds host commands, keeps the log.
+using System.Collections.Generic;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public class Game
+{
+    public readonly List<string> Log = new List<string>();
+
+    public Game(string scene = "Start", string resources = null)
+    {
+        Player.Reset();
+        StartMenu.SFLAG = 0;
+        Resources.Folder = resources ?? Path.Combine(System.AppContext.BaseDirectory, "Resources");
+        Player.Output = Log.Add;
+        Scenes.Register();
+        Player.LoadScene(scene);
+    }
+
+    /// <summary>Runs host commands, one a line, as typed at the host.</summary>
+    public Game Run(params string[] commands)
+    {
+        var log = new CollapsingLog(new LogWriter(Log));
+        Program.Run(new StringReader(string.Join("\n", commands)), log);
+        log.Flush();
+        return this;
+    }
+
+    public static GameObject Find(string name) { return Player.FindAny(name); }
+
+    class LogWriter : TextWriter
+    {
+        readonly List<string> log;
+        public LogWriter(List<string> log) { this.log = log; }
+        public override System.Text.Encoding Encoding { get { return System.Text.Encoding.UTF8; } }
+        public override void WriteLine(string value) { log.Add(value); }
+    }
+}
