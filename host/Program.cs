@@ -26,14 +26,7 @@ public static class Program
             string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
             string rest = words.Length > 1 ? words[1] : "";
-            try
-            {
-                if (!Command(words[0], rest, log)) return;
-            }
-            catch (Exception e) when (e is FormatException || e is ArgumentException || e is IndexOutOfRangeException)
-            {
-                log.Write("bad command: " + line);
-            }
+            if (!Command(words[0], rest, log)) return;
             log.Flush();
         }
     }
@@ -43,17 +36,19 @@ public static class Program
         switch (verb)
         {
             case "step":
-                int frames = rest == "" ? 1 : int.Parse(rest, CultureInfo.InvariantCulture);
+                if (!int.TryParse(rest == "" ? "1" : rest, out int frames)) return Bad(verb, rest, log);
                 for (int i = 0; i < frames && !Player.QuitRequested; i++) Player.Step();
                 return true;
             case "key":
-                Input.Press(Enum.Parse<KeyCode>(rest));
+                if (!Enum.TryParse(rest, out KeyCode key)) return Bad(verb, rest, log);
+                Input.Press(key);
                 return true;
             case "click":
                 GUI.Click(rest);
                 return true;
             case "slide":
-                GUI.Slide(float.Parse(rest, CultureInfo.InvariantCulture));
+                if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float value)) return Bad(verb, rest, log);
+                GUI.Slide(value);
                 return true;
             case "gui":
                 foreach (string drawn in GUI.Drawn) log.Write(drawn);
@@ -67,9 +62,14 @@ public static class Program
             case "quit":
                 return false;
             default:
-                log.Write("unknown command: " + verb);
-                return true;
+                return Bad(verb, rest, log);
         }
+    }
+
+    static bool Bad(string verb, string rest, CollapsingLog log)
+    {
+        log.Write("bad command: " + verb + " " + rest);
+        return true;
     }
 }
 

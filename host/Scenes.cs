@@ -8,6 +8,7 @@ public static class Scenes
     public static void Register()
     {
         Player.RegisterScene("Start", Start);
+        Player.RegisterScene("PreTraining", PreTraining);
     }
 
     /// <summary>
@@ -29,5 +30,106 @@ public static class Scenes
         var menu = new GameObject("StartMenu").AddComponent<StartMenu>();
         menu.StartGUI = ScriptableObject.CreateInstance<GUISkin>();
         menu.backdrop = new Texture2D();
+    }
+
+    static void PreTraining()
+    {
+        Kitchen();
+    }
+
+    /// <summary>
+    /// The kitchen of the PreTraining and Training scenes: every object that Detector and the
+    /// controllers and views look up, with their components. The Detector comes first, so its Start
+    /// fills the Database before the views' Start registers with the controllers it found.
+    /// </summary>
+    static void Kitchen()
+    {
+        Singletons();
+        new GameObject("Detector").AddComponent<Detector>();
+        new GameObject("HandData").AddComponent<HandData>();
+
+        var taskManager = new GameObject("TaskManager");
+        taskManager.AddComponent<ReactionController>();
+        taskManager.AddComponent<ReactionView>();
+        var manager = taskManager.AddComponent<TaskManager>();
+        manager.source = taskManager.AddComponent<AudioSource>();
+        manager.On_sound = true;
+        manager.style = new GUIStyle();
+
+        var camera = Box("Main Camera", 0, 10, -12);
+        camera.tag = "MainCamera";
+        camera.AddComponent<Camera>();
+        camera.AddComponent<TrackIRCamera>();
+        camera.AddComponent<TrainingButton>().TrainingGUI = ScriptableObject.CreateInstance<GUISkin>();
+
+        new GameObject("Target").AddComponent<TargetControl>();
+        new GameObject("DataExporter").AddComponent<DataExporter>();
+
+        var cup = Box("tasse", 2, 6, -1);
+        Box("Cup", 2, 6, -1).AddComponent<AudioSource>().clip = Clip("cup", 1);
+        Box("CoffeeMaker", -3, 6.5f, 2.5f).AddComponent<AudioSource>().clip = Clip("coffeemaker", 10);
+        Box("CoffeePotTarget", -3, 5.8f, 1.5f, true);
+        Box("FilterDoor", -3, 7.5f, 2, true);
+        Box("capot_cafetiere", -3, 9, 2.5f).AddComponent<CapotView>();
+        Item<BluebuttonController, BluebuttonView>("BlueButton", -1.5f, 7, 1.2f);
+        Item<RedbuttonController, RedbuttonView>("RedButton", -1.5f, 6.3f, 1.2f);
+        Box("Sugarpot", 3.5f, 6, 0.5f);
+        var content = Box("CupContent", 2, 5.6f, -1);
+        content.transform.localScale = new Vector3(0.5f, 0.1f, 0.5f);
+        content.AddComponent<Renderer>().material = Resources.Load("Materials/CupContent", typeof(Material)) as Material;
+        Item<FilterController, FilterView>("Filter", 1, 6.3f, 1.5f);
+        Box("coffeeBean", -3, 8, 2).transform.localScale = Vector3.zero;
+        Item<GroundCoffeeController, GroundCoffeeView>("GroundCoffee", 7.4f, 7.3f, -0.8f).content = Particles("GroundCoffeeContent");
+        Item<WaterPotController, WaterPotView>("WaterPot", 4.6f, 7.7f, 1.3f).content = Particles("WaterPotContent");
+        var pot = Item<CoffeePotController, CoffeePotView>("CoffeePot", -5.4f, 6.4f, -1.9f);
+        pot.content = Particles("CoffeePotContent");
+        pot.steam = Particles("Steam");
+        pot.steam.AddComponent<SteamView>();
+        Item<SugarController, SugarView>("CubeSugar", 3.5f, 7.3f, 0.5f);
+        Item<MilkController, MilkView>("Milk", 0.4f, 6.4f, 1.3f).content = Particles("MilkContent");
+
+        Vector3 c = cup.transform.position;
+        Box("PourCoffeeTargetRight", c.x + 2, c.y + 4.5f, c.z, true);
+        Box("PourCoffeeTargetLeft", c.x - 2, c.y + 4.5f, c.z, true);
+        Box("MilkTargetRight", c.x + 1.5f, c.y + 3, c.z, true);
+        Box("MilkTargetLeft", c.x - 1.5f, c.y + 3, c.z, true);
+        Box("SugarTarget", c.x, c.y + 1, c.z, true);
+        Box("GroundCoffeeTargetRight", -0.5f, 10.5f, 2.5f, true);
+        Box("GroundCoffeeTargetLeft", -5.5f, 10.5f, 2.5f, true);
+        Box("WaterPotTargetRight", -1.3f, 11.5f, 2.5f, true);
+        Box("WaterPotTargetLeft", -4.7f, 11.5f, 2.5f, true);
+    }
+
+    static GameObject Box(string name, float x, float y, float z, bool trigger = false)
+    {
+        var go = new GameObject(name);
+        go.transform.position = new Vector3(x, y, z);
+        go.AddComponent<BoxCollider>().isTrigger = trigger;
+        return go;
+    }
+
+    /// <summary>A kitchen item: its controller and view, ObjectSettings, collider, Rigidbody and AudioSource.</summary>
+    static TView Item<TController, TView>(string name, float x, float y, float z) where TController : Component where TView : Component
+    {
+        GameObject go = Box(name, x, y, z);
+        go.AddComponent<TController>();
+        var view = go.AddComponent<TView>();
+        go.AddComponent<ObjectSettings>();
+        go.AddComponent<Rigidbody>();
+        go.AddComponent<AudioSource>().clip = Clip(name, 2);
+        return view;
+    }
+
+    static GameObject Particles(string name)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<ParticleSystem>();
+        return go;
+    }
+
+    /// <summary>A blank placeholder for a scene's sound.</summary>
+    static AudioClip Clip(string name, int seconds)
+    {
+        return AudioClip.Create(name, 8000 * seconds, 1, 8000, false);
     }
 }

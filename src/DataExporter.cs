@@ -136,10 +136,7 @@ public class DataExporter : HandData {
 	}
 		
 	private void WriteData(string text) {
-		// No separator is added between the data path and the file name, so the file sits beside
-		// the folder rather than in it, e.g. ".../Assets" becomes
-		// ".../AssetsData_2000.01.01_00.00.00.csv".
-		FileInfo fi = new FileInfo(Application.dataPath + "Data_" + dateTime + ".csv");
+		FileInfo fi = new FileInfo(Application.dataPath + "/Data_" + dateTime + ".csv");
 		// The file is opened, appended and closed on every call, costing one open per frame, but
 		// each row is on disk before the next frame.
 		StreamWriter sw = fi.AppendText();

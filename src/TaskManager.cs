@@ -85,7 +85,7 @@ public class TaskManager : MonoBehaviour
     {
         _Database.NowLine = TaskConfirm(_Database.Now);
         //タスクが始まった
-        if (StartMenu.SFLAG != 1)
+        if (StartMenu.SFLAG != 0)
         {
             if (_Database._tMana[_Database.Now].Task == true && _Database._tMana[_Database.Now].Comp == false)
             {

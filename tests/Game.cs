@@ -1,6 +1,7 @@
 // Test helper: starts the host's scenes in process on a fresh player, feeds host commands, keeps the log.
 using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -14,6 +15,8 @@ public class Game
     {
         Player.Reset();
         StartMenu.SFLAG = 0;
+        typeof(EventDispatcher).GetField("eventListContainer", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new System.Collections.ArrayList());
+        Application.dataPath = Directory.CreateTempSubdirectory("vk-data").FullName;
         Resources.Folder = resources ?? Path.Combine(System.AppContext.BaseDirectory, "Resources");
         Player.Output = Log.Add;
         Scenes.Register();
@@ -30,6 +33,16 @@ public class Game
     }
 
     public static GameObject Find(string name) { return Player.FindAny(name); }
+
+    public static Vector3 Position(string name) { return Player.FindAny(name).transform.position; }
+
+    public static Database Db { get { return Database._DatabaseInstance; } }
+
+    /// <summary>From the start screen into the kitchen, then the menu's Reset Task: step 1 is active.</summary>
+    public static Game Kitchen()
+    {
+        return new Game().Run("step", "click Avatar OFF", "step", "key M", "step", "click Reset Task", "step 2");
+    }
 
     class LogWriter : TextWriter
     {

@@ -37,7 +37,7 @@ namespace UnityEngine
         static Object FromJson(string json)
         {
             string typeName = JsonDocument.Parse(json).RootElement.GetProperty("$type").GetString();
-            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName)).FirstOrDefault(t => t != null);
+            Type type = AppDomain.CurrentDomain.GetAssemblies().Select(a => a.GetType(typeName) ?? a.GetType("UnityEngine." + typeName)).FirstOrDefault(t => t != null);
             var options = new JsonSerializerOptions { IncludeFields = true };
             return (Object)JsonSerializer.Deserialize(json, type, options);
         }
