@@ -51,13 +51,27 @@ public static class Program
                 GUI.Slide(value);
                 return true;
             case "gui":
-                foreach (string drawn in GUI.Drawn) log.Write(drawn);
+                foreach (string drawn in GUI.Drawn) log.Print(drawn);
                 return true;
             case "find":
                 GameObject go = Player.FindAny(rest);
-                if (go == null) log.Write(rest + ": not found");
-                else log.Write(string.Format(CultureInfo.InvariantCulture, "{0}: active={1} position={2:F2} rotation={3:F2} scale={4:F2}",
+                if (go == null) log.Print(rest + ": not found");
+                else log.Print(string.Format(CultureInfo.InvariantCulture, "{0}: active={1} position={2:F2} rotation={3:F2} scale={4:F2}",
                     rest, go.activeInHierarchy, go.transform.position, go.transform.eulerAngles, go.transform.localScale));
+                return true;
+            case "hand":
+            case "turn":
+            case "grip":
+            case "open":
+                string[] side = rest.Split(' ', 2);
+                if (side[0] != "R" && side[0] != "L") return Bad(verb, rest, log);
+                bool left = side[0] == "L", done;
+                try
+                {
+                    done = verb == "hand" ? Hands.Move(left, side[1]) : verb == "turn" ? Hands.Turn(left, side[1]) : Hands.Grip(left, verb == "grip");
+                }
+                catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException) { return Bad(verb, rest, log); }
+                if (!done) log.Print("no tracked hands in this scene");
                 return true;
             case "quit":
                 return false;
@@ -68,7 +82,7 @@ public static class Program
 
     static bool Bad(string verb, string rest, CollapsingLog log)
     {
-        log.Write("bad command: " + verb + " " + rest);
+        log.Print("bad command: " + verb + " " + rest);
         return true;
     }
 }
@@ -88,6 +102,14 @@ public class CollapsingLog
         Flush();
         last = line;
         output.WriteLine(line);
+    }
+
+    /// <summary>A line of the host's own, never collapsed.</summary>
+    public void Print(string line)
+    {
+        Flush();
+        output.WriteLine(line);
+        last = null;
     }
 
     public void Flush()

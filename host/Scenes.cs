@@ -3,12 +3,13 @@
 // object stands in for a model.
 using UnityEngine;
 
-public static class Scenes
+public static partial class Scenes
 {
     public static void Register()
     {
         Player.RegisterScene("Start", Start);
         Player.RegisterScene("PreTraining", PreTraining);
+        Player.RegisterScene("Replay", Replay);
     }
 
     /// <summary>
@@ -47,6 +48,9 @@ public static class Scenes
         Singletons();
         new GameObject("Detector").AddComponent<Detector>();
         new GameObject("HandData").AddComponent<HandData>();
+        var hands = new GameObject("HandGenerator").AddComponent<HandGenerator>();
+        hands.rightHandController = Hands.Rig(false);
+        hands.leftHandController = Hands.Rig(true);
 
         var taskManager = new GameObject("TaskManager");
         taskManager.AddComponent<ReactionController>();
@@ -65,22 +69,23 @@ public static class Scenes
         new GameObject("Target").AddComponent<TargetControl>();
         new GameObject("DataExporter").AddComponent<DataExporter>();
 
+        Box("Table", 0, 5, 0).GetComponent<BoxCollider>().size = new Vector3(20, 2.6f, 10);
         var cup = Box("tasse", 2, 6, -1);
         Box("Cup", 2, 6, -1).AddComponent<AudioSource>().clip = Clip("cup", 1);
         Box("CoffeeMaker", -3, 6.5f, 2.5f).AddComponent<AudioSource>().clip = Clip("coffeemaker", 10);
         Box("CoffeePotTarget", -3, 5.8f, 1.5f, true);
         Box("FilterDoor", -3, 7.5f, 2, true);
         Box("capot_cafetiere", -3, 9, 2.5f).AddComponent<CapotView>();
-        Item<BluebuttonController, BluebuttonView>("BlueButton", -1.5f, 7, 1.2f);
-        Item<RedbuttonController, RedbuttonView>("RedButton", -1.5f, 6.3f, 1.2f);
+        Item<BluebuttonController, BluebuttonView>("BlueButton", -1.5f, 7, 1.2f).GetComponent<Rigidbody>().isKinematic = true;
+        Item<RedbuttonController, RedbuttonView>("RedButton", -1.5f, 6.3f, 1.2f).GetComponent<Rigidbody>().isKinematic = true;
         Box("Sugarpot", 3.5f, 6, 0.5f);
         var content = Box("CupContent", 2, 5.6f, -1);
         content.transform.localScale = new Vector3(0.5f, 0.1f, 0.5f);
         content.AddComponent<Renderer>().material = Resources.Load("Materials/CupContent", typeof(Material)) as Material;
-        Item<FilterController, FilterView>("Filter", 1, 6.3f, 1.5f);
+        Item<FilterController, FilterView>("Filter", 2.5f, 6.3f, 3.5f);
         Box("coffeeBean", -3, 8, 2).transform.localScale = Vector3.zero;
-        Item<GroundCoffeeController, GroundCoffeeView>("GroundCoffee", 7.4f, 7.3f, -0.8f).content = Particles("GroundCoffeeContent");
-        Item<WaterPotController, WaterPotView>("WaterPot", 4.6f, 7.7f, 1.3f).content = Particles("WaterPotContent");
+        Item<GroundCoffeeController, GroundCoffeeView>("GroundCoffee", 7.4f, 7.1f, -0.8f).content = Particles("GroundCoffeeContent");
+        Item<WaterPotController, WaterPotView>("WaterPot", 4.6f, 7.1f, 1.3f).content = Particles("WaterPotContent");
         var pot = Item<CoffeePotController, CoffeePotView>("CoffeePot", -5.4f, 6.4f, -1.9f);
         pot.content = Particles("CoffeePotContent");
         pot.steam = Particles("Steam");
@@ -112,9 +117,10 @@ public static class Scenes
     static TView Item<TController, TView>(string name, float x, float y, float z) where TController : Component where TView : Component
     {
         GameObject go = Box(name, x, y, z);
+        go.GetComponent<BoxCollider>().size = Vector3.one * 1.6f;
         go.AddComponent<TController>();
         var view = go.AddComponent<TView>();
-        go.AddComponent<ObjectSettings>();
+        go.AddComponent<ObjectSettings>().rotatable = name == "GroundCoffee" || name == "WaterPot" || name == "Milk";
         go.AddComponent<Rigidbody>();
         go.AddComponent<AudioSource>().clip = Clip(name, 2);
         return view;

@@ -149,10 +149,10 @@ public class DataImporter : MonoBehaviour
                     dataLine = readData.ReadLine();
                     stringData = dataLine.Split(char.Parse(","));
                     time = float.Parse(stringData[0]);
-                    // 125.6 s becomes minute 2 and second 6, shown as "02 : 06"; a value rounding
-                    // to 60 shows as 60.
-                    float minute = Mathf.Floor(time / 60);
-                    float second = Mathf.RoundToInt(time % 60);
+                    // 125.6 s becomes minute 2 and second 6, shown as "02 : 06"; 59.7 s rounds to
+                    // "01 : 00".
+                    float minute = Mathf.RoundToInt(time) / 60;
+                    float second = Mathf.RoundToInt(time) % 60;
                     string stringMinute = minute.ToString();
                     string stringSecond = second.ToString();
                     if (minute < 10)
@@ -263,12 +263,14 @@ public class DataImporter : MonoBehaviour
             else if (readCount >= endCount && loopIn && loopOut)
             {
                 // Jumps back to the loop start by assuming records have equal byte length, so the
-                // byte offset is file length times loopInCount / dataLength; the reader is not
-                // discarded, so text it has already buffered is still returned first.
+                // byte offset is file length times loopInCount / dataLength; the rest of the line
+                // it lands in is skipped.
                 readCount = startCount;
                 long lenght = (long)dataFile.Length;
                 int seekPos = Mathf.RoundToInt(lenght * (loopInCount / dataLength));
                 dataFile.Seek(seekPos, SeekOrigin.Begin);
+                readData.DiscardBufferedData();
+                readData.ReadLine();
             }
         }
     }
@@ -310,16 +312,20 @@ public class DataImporter : MonoBehaviour
             Vector2 mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
             // A click inside the slider, or a changed value, moves both the record count and the
-            // file position, so a seek can start in the middle of a line.
+            // file position; the rest of the line the seek lands in is skipped.
             if (sliderPos.Contains(mousePosition) && Input.GetMouseButtonDown(0))
             {
                 readCount = dataLength * seekbarRato;
                 dataFile.Seek(seekbarPosInt, SeekOrigin.Begin);
+                readData.DiscardBufferedData();
+                readData.ReadLine();
             }
             if (tmpValue != tmpSeekPos)
             {
                 readCount = dataLength * seekbarRato;
                 dataFile.Seek(seekbarPosInt, SeekOrigin.Begin);
+                readData.DiscardBufferedData();
+                readData.ReadLine();
             }
 
             float replayPosY = 200;

@@ -2,6 +2,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
@@ -31,6 +32,9 @@ public class Game
         log.Flush();
         return this;
     }
+
+    /// <summary>A file of tests/data.</summary>
+    public static string Data(string name, [CallerFilePath] string here = "") { return Path.Combine(Path.GetDirectoryName(here), "data", name); }
 
     public static GameObject Find(string name) { return Player.FindAny(name); }
 

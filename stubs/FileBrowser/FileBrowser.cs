@@ -1,8 +1,8 @@
 // Stand-in for the FileBrowser plug-in, an OnGUI file picker over the real file system. It starts
-// in the working folder. Each draw() shows the current folder's path, a ".." button to its parent,
-// a button to its root, its folders (DirectoryInformation) and its files (FileInformation), sorted
-// by name; a folder's button enters it, a file's button chooses it: outputFile is set and draw()
-// returns true in that pass.
+// in the player's data folder (Application.dataPath), where the frame logs are written. Each draw()
+// shows the current folder's path, a ".." button to its parent, a button to its root, its folders
+// (DirectoryInformation) and its files (FileInformation), sorted by name; a folder's button enters
+// it, a file's button chooses it: outputFile is set and draw() returns true in that pass.
 using System;
 using System.IO;
 using System.Linq;
@@ -17,7 +17,7 @@ public class FileBrowser
     public Texture2D driveTexture;
     public FileInfo outputFile;
 
-    DirectoryInfo current = new DirectoryInfo(Directory.GetCurrentDirectory());
+    DirectoryInfo current = new DirectoryInfo(Application.dataPath);
 
     /// <summary>Draws the browser in this OnGUI pass; true in the pass a file is chosen (outputFile).</summary>
     public bool draw()

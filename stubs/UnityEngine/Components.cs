@@ -124,6 +124,7 @@ namespace UnityEngine
     {
         public Vector3 velocity;
         public bool isKinematic;
+        public bool useGravity = true;
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {

@@ -1,5 +1,6 @@
-// Stand-in for Unity's physics, plain: box colliders with world boxes, trigger and collision
-// messages for overlapping pairs each frame, and RaycastAll against the same boxes.
+// Stand-in for Unity's physics, plain: rigid bodies fall and stop at the first solid collider in
+// their way, box colliders with world boxes, trigger and collision messages for overlapping pairs
+// each frame, and RaycastAll against the same boxes.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -72,15 +73,37 @@ namespace UnityEngine
             return Player.registered.OfType<Collider>().Where(c => !c.destroyed && c.enabled && c.gameObject.activeInHierarchy).ToList();
         }
 
+        public static Vector3 gravity = new Vector3(0, -9.81f, 0);
+
+        static void Move(List<Collider> all, Dictionary<Collider, Bounds> boxes)
+        {
+            foreach (Rigidbody body in Player.registered.OfType<Rigidbody>().Where(b => !b.destroyed && !b.isKinematic && b.gameObject.activeInHierarchy))
+            {
+                if (body.useGravity) body.velocity += gravity * Time.fixedDeltaTime;
+                Collider own = all.FirstOrDefault(c => c.gameObject == body.gameObject && !c.isTrigger);
+                if (own == null) continue;
+                Vector3 step = body.velocity * Time.fixedDeltaTime;
+                body.transform.position += step;
+                Bounds moved = own.WorldBox();
+                if (all.Any(c => c.gameObject != body.gameObject && !c.isTrigger && boxes[c].Intersects(moved)))
+                {
+                    body.transform.position -= step;
+                    body.velocity = Vector3.zero;
+                }
+            }
+        }
+
         internal static void Simulate()
         {
             List<Collider> all = Live();
+            Move(all, all.ToDictionary(c => c, c => c.WorldBox()));
+            var box = all.ToDictionary(c => c, c => c.WorldBox());
             var now = new HashSet<(Collider, Collider)>();
             for (int i = 0; i < all.Count; i++)
                 for (int j = i + 1; j < all.Count; j++)
                 {
                     Collider a = all[i], b = all[j];
-                    if (a.gameObject == b.gameObject || !a.WorldBox().Intersects(b.WorldBox())) continue;
+                    if (a.gameObject == b.gameObject || !box[a].Intersects(box[b])) continue;
                     var pair = (a, b);
                     now.Add(pair);
                     bool trigger = a.isTrigger || b.isTrigger;

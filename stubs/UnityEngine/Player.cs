@@ -43,7 +43,7 @@ namespace UnityEngine
         /// <summary>Destroys every object and forgets pending calls and engine state, as a fresh player start.</summary>
         public static void Reset()
         {
-            foreach (GameObject go in Objects().Where(o => o.transform.parent == null)) DestroyNow(go);
+            foreach (GameObject go in Objects().Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
             objects.Clear(); registered.Clear(); invokes.Clear(); toDestroy.Clear(); prefabs.Clear();
             pendingScene = null; QuitRequested = false; ActiveScene = "";
             Time.Reset(); Input.Reset(); GUI.Reset(); Resources.cache.Clear();
@@ -60,7 +60,7 @@ namespace UnityEngine
 
         internal static void RequestScene(string name) { pendingScene = name; }
 
-        internal static IEnumerable<GameObject> Objects() { return objects.Where(o => !o.destroyed).ToList(); }
+        internal static IEnumerable<GameObject> Objects() { return objects.Where(o => !o.destroyed); }
 
         internal static void Added(Component c)
         {
@@ -182,7 +182,7 @@ namespace UnityEngine
                 Debug.LogError("Scene '" + name + "' couldn't be loaded because it has not been added to the build settings.");
                 return;
             }
-            foreach (GameObject go in Objects().Where(o => o.transform.parent == null && !o.keepOnLoad)) DestroyNow(go);
+            foreach (GameObject go in Objects().Where(o => o.transform.parent == null && !o.keepOnLoad).ToList()) DestroyNow(go);
             Output("Loading scene " + name);
             ActiveScene = name;
             int first = registered.Count;
