@@ -10,6 +10,7 @@ public static partial class Scenes
         Player.RegisterScene("Start", Start);
         Player.RegisterScene("PreTraining", PreTraining);
         Player.RegisterScene("Replay", Replay);
+        Player.RegisterScene("Sandbox", Sandbox);
     }
 
     /// <summary>
