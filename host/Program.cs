@@ -11,8 +11,10 @@ public static class Program
     {
         var log = new CollapsingLog(Console.Out);
         Player.Output = log.Write;
+        Scenes.VREnabled = Array.IndexOf(args, "--vr") >= 0;
         Scenes.Register();
-        Player.LoadScene(args.Length > 0 ? args[0] : "Start");
+        string[] scene = Array.FindAll(args, a => a != "--vr");
+        Player.LoadScene(scene.Length > 0 ? scene[0] : "Start");
         Run(Console.In, log);
         log.Flush();
     }

@@ -1,14 +1,21 @@
 // The scenes the host builds in code, as the Unity editor's scene files would hold them: objects,
 // their components and the field values a scene serialises. No art: a box collider or an empty
 // object stands in for a model.
+using Leap.Unity;
 using UnityEngine;
 
 public static partial class Scenes
 {
+    /// <summary>Database.VREnabled as the Start scene's inspector sets it: the host's --vr option.</summary>
+    public static bool VREnabled;
+
     public static void Register()
     {
         Player.RegisterScene("Start", Start);
         Player.RegisterScene("PreTraining", PreTraining);
+        Player.RegisterScene("Training", Training);
+        Player.RegisterPrefab("ALICE", Alice);
+        Player.RegisterPrefab("ROPE", rope => rope.AddComponent<BoxCollider>().isTrigger = true);
         Player.RegisterScene("Replay", Replay);
         Player.RegisterScene("Sandbox", Sandbox);
     }
@@ -20,7 +27,7 @@ public static partial class Scenes
     static void Singletons()
     {
         if (TaskConfiguration._tConfigInstance == null) new GameObject("TaskConfiguration").AddComponent<TaskConfiguration>();
-        if (Database._DatabaseInstance == null) new GameObject("Database").AddComponent<Database>();
+        if (Database._DatabaseInstance == null) new GameObject("Database").AddComponent<Database>().VREnabled = VREnabled;
         if (AvatarConfiguration._aConfigInstance == null) new GameObject("AvatarConfiguration").AddComponent<AvatarConfiguration>();
     }
 
@@ -39,6 +46,77 @@ public static partial class Scenes
         Kitchen();
     }
 
+    /// <summary>The kitchen with the avatar, its speech bubble and light, the ghost hand and the demonstration hand.</summary>
+    static void Training()
+    {
+        new GameObject("Demo1").AddComponent<Demo1>();
+        Kitchen();
+        foreach (string item in new[] { "Filter", "GroundCoffee", "WaterPot", "CoffeePot", "CubeSugar", "Milk" })
+            Player.FindAny(item).AddComponent<PositionSender>();
+        new GameObject("CallAvatar").AddComponent<CallAvatar>();
+        var subCamera = new GameObject("Sub Camera");
+        subCamera.transform.position = new Vector3(0.1387362f, 14.3639f, -10.70586f);
+        subCamera.AddComponent<Camera>().enabled = false;
+        subCamera.AddComponent<SmoothFollow>();
+        new GameObject("Balloon").AddComponent<BallonController>();
+        new GameObject("Image").AddComponent<UnityEngine.UI.Image>();
+        new GameObject("Text").AddComponent<UnityEngine.UI.Text>();
+        new GameObject("spotLight").AddComponent<Light>().gameObject.AddComponent<spotLight>();
+        new GameObject("Rope").AddComponent<Rope>();
+        new GameObject("WanderCheck").AddComponent<WanderCheck>();
+        new GameObject("AvatarErrorAction").AddComponent<AvatarErrorAction>().AvatarGUI = ScriptableObject.CreateInstance<GUISkin>();
+        new GameObject("TestSub").AddComponent<TestSub>();
+
+        var demonstration = new GameObject("Sub2RiggedRightHandForVK");
+        new GameObject("Sub2Root").AddComponent<Sub2Root>().transform.SetParent(demonstration.transform);
+        var arm = new GameObject("Sub2RArm");
+        arm.transform.SetParent(demonstration.transform);
+        arm.AddComponent<Sub2Hand>();
+        for (int f = 0; f < 5; f++)
+            for (int b = 0; b < 3; b++) new GameObject("Sub2R" + f + b).transform.SetParent(arm.transform);
+        foreach (string item in new[] { "CoffeePot", "Filter", "GroundCoffee", "Milk", "WaterPot", "CubeSugar" })
+            new GameObject("Sub2" + item);
+
+        var ghost = new GameObject("GhostHand");
+        var rigged = ghost.AddComponent<RiggedHand>();
+        rigged.palm = new GameObject("GhostPalm").transform;
+        rigged.palm.SetParent(ghost.transform);
+        rigged.palm.gameObject.AddComponent<Renderer>();
+        rigged.fingers = new FingerModel[5];
+        for (int f = 0; f < 5; f++)
+        {
+            rigged.fingers[f] = new GameObject("GhostFinger" + f).AddComponent<FingerModel>();
+            rigged.fingers[f].transform.SetParent(rigged.palm);
+            rigged.fingers[f].bones = new Transform[4];
+            for (int b = 0; b < 4; b++)
+            {
+                rigged.fingers[f].bones[b] = new GameObject("GhostBone" + f + b).transform;
+                rigged.fingers[f].bones[b].SetParent(rigged.fingers[f].transform);
+            }
+        }
+        var ghostHand = ghost.AddComponent<GhostHand>();
+        ghostHand.desktopConfiguration = Player.FindAny("DesktopConfiguration");
+        ghostHand.vrConfiguration = Player.FindAny("VRConfiguration");
+    }
+
+    /// <summary>The avatar prefab: ALICE with the scripts that decide, move, speak and sound, and Alice, the model.</summary>
+    static void Alice(GameObject root)
+    {
+        root.AddComponent<AvatarDecisionMarking>();
+        root.AddComponent<AvatarMotionMarking>();
+        root.AddComponent<AudioSource>();
+        root.AddComponent<AvatarSounds>().On_sound = true;
+        var words = root.AddComponent<AvatarWords>();
+        words.On_speech = true;
+        words.AvatarGUI = ScriptableObject.CreateInstance<GUISkin>();
+        root.AddComponent<UnityEngine.AI.NavMeshAgent>();
+        var model = new GameObject("Alice");
+        model.transform.SetParent(root.transform);
+        model.AddComponent<AvatarDirection>();
+        model.AddComponent<AvatarErrorLess>();
+        model.AddComponent<Animator>();
+    }
+
     /// <summary>
     /// The kitchen of the PreTraining and Training scenes: every object that Detector and the
     /// controllers and views look up, with their components. The Detector comes first, so its Start
@@ -49,9 +127,25 @@ public static partial class Scenes
         Singletons();
         new GameObject("Detector").AddComponent<Detector>();
         new GameObject("HandData").AddComponent<HandData>();
-        var hands = new GameObject("HandGenerator").AddComponent<HandGenerator>();
+        var desktop = new GameObject("DesktopConfiguration");
+        var hands = desktop.AddComponent<HandGenerator>();
         hands.rightHandController = Hands.Rig(false);
         hands.leftHandController = Hands.Rig(true);
+        hands.rightHandController.transform.SetParent(desktop.transform);
+        hands.leftHandController.transform.SetParent(desktop.transform);
+        var vr = new GameObject("VRConfiguration");
+        var vrCamera = new GameObject("VRCamera") { tag = "MainCamera" };
+        vrCamera.AddComponent<Camera>();
+        vrCamera.transform.SetParent(vr.transform);
+        var vrHands = new GameObject("HandControllerVR");
+        vrHands.transform.SetParent(vr.transform);
+        var fullHand = new GameObject("PepperBaseFullRightHand");
+        fullHand.transform.SetParent(vrHands.transform);
+        fullHand.AddComponent<RiggedHand>().palm = fullHand.transform;
+        var configuration = new GameObject("VirtualRealityConfiguration").AddComponent<virtualRealityConfiguration>();
+        configuration.desktopConfiguration = desktop;
+        configuration.vrConfiguration = vr;
+        new GameObject("VRDeviceManager").AddComponent<VRStandardAssets.Utils.VRDeviceManager>();
 
         var taskManager = new GameObject("TaskManager");
         taskManager.AddComponent<ReactionController>();

@@ -134,13 +134,14 @@ public class AvatarDecisionMarking : AvatarMaster
         // 誘導プロンプト. 与えたいターゲット方向. 
         else if (ErrorLessState == 2)
         {
-            DispatchEvent(CustomEvent.AvatarWalk);
             _Database._AvatarState = "PhysicalPrompt1";
+            DispatchEvent(CustomEvent.AvatarWalk);
         }
         // 協力プロンプト.
         // 与えたいターゲット方向.
         else if (ErrorLessState == 3)
         {
+            _Database._AvatarState = "PhysicalPrompt2";
             // Case4-1. 引く（接近していく場合）.
             if (TaskFlag == 2)
             {
@@ -152,7 +153,6 @@ public class AvatarDecisionMarking : AvatarMaster
             {
                 DispatchEvent(CustomEvent.AvatarPushing);
             }
-            _Database._AvatarState = "PhysicalPrompt2";
         }
         // 自動完了プロンプト. カメラ方向.
         else if (ErrorLessState == 4)

@@ -171,7 +171,7 @@ public class AvatarErrorLess : AvatarMaster {
         }
         else if (_Database.Now == 0)
         {
-            _Database._Milk.transform.position = new Vector3(0.4f, 604, 1.3f);
+            _Database._Milk.transform.position = new Vector3(0.4f, 6.4f, 1.3f);
         }
   }
 }

@@ -34,11 +34,11 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void Label(string kind, string text) { if (!string.IsNullOrEmpty(text)) pass.Add(kind + ": " + text); }
+        internal static void Label(string kind, string text) { if (!string.IsNullOrWhiteSpace(text)) pass.Add(kind + ": " + text.Trim()); }
 
         public static void Label(Rect position, string text) { Label("label", text); }
         public static void Label(Rect position, string text, GUIStyle style) { Label("label", text); }
-        public static void Box(Rect position, string text, GUIStyle style) { Label("box", text.Trim()); }
+        public static void Box(Rect position, string text, GUIStyle style) { Label("box", text); }
         public static bool Button(Rect position, string text) { return Button(text); }
         public static bool Button(Rect position, string text, GUIStyle style) { return Button(text); }
 

@@ -1,0 +1,178 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class TrainingTests
+{
+    static float Flat(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, 0, a.z - b.z).magnitude; }
+
+    /// <summary>The Training scene, started directly, in step 'now' with the prompt level at 0.</summary>
+    static Game AtStep(int now)
+    {
+        var game = new Game("Training").Run("step 2");
+        game.Log.Clear();
+        for (int i = 0; i <= 10; i++) Game.Db._tMana[i].Task = false;
+        Game.Db.Now = now;
+        Game.Db._tMana[now].Task = true;
+        Game.Db.errorlessTime = 10;
+        return game.Run("step 2");
+    }
+
+    [Fact]
+    public void TheAvatarAppearsAndDetectorFindsIt()
+    {
+        var game = new Game().Run("step", "click Training", "step 3");
+        var avatar = Game.Find("ALICE(Clone)");
+        Assert.NotNull(avatar);
+        var config = AvatarConfiguration._aConfigInstance;
+        Assert.Equal(config._aConfig[config.Base].InductivePos, avatar.transform.position);
+        Assert.Same(avatar.transform, Game.Db._Avatar);
+        Assert.Same(avatar.GetComponent<AvatarDecisionMarking>(), Game.Db._AvatarDecisionMarking);
+        Assert.Same(Game.Find("Alice").GetComponent<Animator>(), Game.Db._animator);
+        Assert.NotNull(Game.Db._agent);
+        Assert.Equal(2, StartMenu.SFLAG);
+    }
+
+    [Fact]
+    public void PromptsEscalateWithTimeAndStartStepOneAfterTheWaitingRow()
+    {
+        var game = new Game("Training").Run("step 2");
+        Assert.Equal(3, Game.Db.errorlessTime);
+        game.Run("step 190");
+        Assert.Equal(1, Game.Db.ErrorLessState);
+        game.Run("step 540");
+        Assert.Equal(1, Game.Db.Now);
+        Assert.Equal(0, Game.Db.ErrorLessState);
+        Assert.Equal(10, Game.Db.errorlessTime);
+        game.Run("step 601");
+        Assert.Equal(1, Game.Db.ErrorLessState);
+
+        Game.Db.ErrorLessState = 5;
+        game.Run("step 601");
+        Assert.Equal(5, Game.Db.ErrorLessState);
+    }
+
+    [Fact]
+    public void ANewStepResetsTheLevelAndGraspingItsItemRestartsTheTimer()
+    {
+        var game = AtStep(3).Run("step 300");
+        Game.Db._grabbedName = "GroundCoffee";
+        game.Run("step 400");
+        Assert.Equal(0, Game.Db.ErrorLessState);
+        game.Run("step 201");
+        Assert.Equal(1, Game.Db.ErrorLessState);
+
+        Game.Find("GroundCoffee").transform.position = new Vector3(0, 20, 0);
+        Game.Db.Now = 4;
+        game.Run("step");
+        Assert.Equal(0, Game.Db.ErrorLessState);
+        Assert.Equal(new Vector3(7.4f, 7.3f, -0.8f), Game.Position("GroundCoffee"));
+    }
+
+    [Fact]
+    public void StateMovesTheAvatarAndTheTarget()
+    {
+        var game = AtStep(2);
+        var animator = Game.Db._animator;
+        Assert.Equal("VerbalPrompt1", Game.Db._AvatarState);
+        Assert.True(animator.GetBool("Idle"));
+        var alice = Game.Find("Alice").transform;
+        Vector3 camera = Game.Position("Main Camera");
+        Assert.True((alice.forward - new Vector3(camera.x - alice.position.x, 0, camera.z - alice.position.z).normalized).magnitude < 1e-3f);
+
+        Game.Db.ErrorLessState = 1;
+        game.Run("step");
+        Assert.Equal("VerbalPrompt2", Game.Db._AvatarState);
+
+        var config = AvatarConfiguration._aConfigInstance;
+        Vector3 target = Game.Position("Target");
+        Assert.Equal(config._aConfig[Game.Db.Line].CollaborativePos, target);
+        Game.Db.ErrorLessState = 2;
+        game.Run("step 2");
+        Assert.True(animator.GetBool("walk"));
+        Assert.Equal("PhysicalPrompt1", Game.Db._AvatarState);
+        game.Run("step 300");
+        Assert.Equal("StopWalking", Game.Db._AvatarState);
+        Assert.False(animator.GetBool("walk"));
+        Assert.True(Flat(Game.Position("ALICE(Clone)"), target) < 0.3f);
+
+        Game.Db.ErrorLessState = 3;
+        game.Run("step");
+        Assert.Equal("Pushing", Game.Db._AvatarState);
+        Assert.True(animator.GetBool("Pushing"));
+        Game.Db.ErrorLessState = 4;
+        game.Run("step");
+        Assert.Equal("AutoCompletion", Game.Db._AvatarState);
+
+        Game.Db._tMana[2].Comp = true;
+        game.Run("step");
+        Assert.Equal("Thanks", Game.Db._AvatarState);
+        Assert.Equal(config._aConfig[Game.Db.Line].InductivePos, Game.Position("Target"));
+    }
+
+    [Fact]
+    public void TheAvatarSaysAndVoicesThePrompt()
+    {
+        var game = AtStep(1).Run("gui");
+        var words = AvatarConfiguration._aConfigInstance._aConfig[1];
+        Assert.Contains("label: " + words.VerbalPrompt1, game.Log);
+        Assert.Single(game.Log, "Playing clip VerbalPrompt1");
+        game.Run("step 100");
+        Assert.Single(game.Log, "Playing clip VerbalPrompt1");
+
+        game.Run("key M", "step", "click Written on/off", "step", "click Voice on/off", "step", "gui");
+        Assert.DoesNotContain("label: " + words.VerbalPrompt1, game.Log.Skip(game.Log.LastIndexOf("button: Main menu")));
+        Game.Db.ErrorLessState = 1;
+        game.Run("step 2");
+        Assert.DoesNotContain("Playing clip VerbalPrompt2", game.Log);
+
+        game.Run("click Written on/off", "step", "click Dialect : EN", "step", "gui");
+        Assert.Contains("label: " + AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt2, game.Log);
+        Assert.Contains("Appuie", AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt2);
+    }
+
+    [Fact]
+    public void InVRTheSpeechBubbleShowsThePrompt()
+    {
+        Scenes.VREnabled = true;
+        try
+        {
+            AtStep(1);
+            Assert.True(Game.Find("Image").GetComponent<UnityEngine.UI.Image>().enabled);
+            Assert.Equal(AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt1 + "\n", Game.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+        }
+        finally { Scenes.VREnabled = false; }
+    }
+
+    [Fact]
+    public void TheLightFollowsTheAvatarBlinksAndTheRopeShowsWhilePulling()
+    {
+        var game = AtStep(8);
+        var light = Game.Find("spotLight").GetComponent<Light>();
+        Assert.Equal(Game.Position("ALICE(Clone)") + new Vector3(0, 2.5f, 0), Game.Position("spotLight"));
+        Assert.True(light.enabled);
+        game.Run("key B");
+        bool blinked = false;
+        for (int i = 0; i < 30; i++) { game.Run("step"); blinked |= !light.enabled; }
+        Assert.True(blinked);
+        game.Run("key B", "step 30");
+        Assert.True(light.enabled);
+
+        Game.Db.ErrorLessState = 2;
+        game.Run("step 400");
+        Assert.Null(Game.Find("ROPE(Clone)"));
+        Game.Db.ErrorLessState = 3;
+        game.Run("step 2");
+        Assert.Equal("Pulling", Game.Db._AvatarState);
+        Assert.NotNull(Game.Find("ROPE(Clone)"));
+        Game.Db.ErrorLessState = 4;
+        game.Run("step 2");
+        Assert.Null(Game.Find("ROPE(Clone)"));
+        Assert.False(light.enabled);
+
+        // CallAvatar, AvatarSounds and AvatarWords each inherit AvatarMaster.Update: a key press counts three times.
+        Vector3 size = Game.Find("Alice").transform.localScale;
+        game.Run("key UpArrow", "step", "key UpArrow", "step", "key DownArrow", "step");
+        Assert.Equal(size + Vector3.one * 0.03f, Game.Find("Alice").transform.localScale);
+    }
+}
