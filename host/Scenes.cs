@@ -36,6 +36,7 @@ public static partial class Scenes
         Singletons();
         var camera = new GameObject("Main Camera") { tag = "MainCamera" };
         camera.AddComponent<Camera>();
+        new GameObject("VRDeviceManager").AddComponent<VRStandardAssets.Utils.VRDeviceManager>();
         var menu = new GameObject("StartMenu").AddComponent<StartMenu>();
         menu.StartGUI = ScriptableObject.CreateInstance<GUISkin>();
         menu.backdrop = new Texture2D();
@@ -68,14 +69,16 @@ public static partial class Scenes
         new GameObject("TestSub").AddComponent<TestSub>();
 
         var demonstration = new GameObject("Sub2RiggedRightHandForVK");
-        new GameObject("Sub2Root").AddComponent<Sub2Root>().transform.SetParent(demonstration.transform);
+        var root = new GameObject("Sub2Root");
+        root.transform.SetParent(demonstration.transform);
+        root.AddComponent<Sub2Root>();
         var arm = new GameObject("Sub2RArm");
-        arm.transform.SetParent(demonstration.transform);
+        arm.transform.SetParent(root.transform);
         arm.AddComponent<Sub2Hand>();
         for (int f = 0; f < 5; f++)
             for (int b = 0; b < 3; b++) new GameObject("Sub2R" + f + b).transform.SetParent(arm.transform);
         foreach (string item in new[] { "CoffeePot", "Filter", "GroundCoffee", "Milk", "WaterPot", "CubeSugar" })
-            new GameObject("Sub2" + item);
+            new GameObject("Sub2" + item).transform.SetParent(root.transform);
 
         var ghost = new GameObject("GhostHand");
         var rigged = ghost.AddComponent<RiggedHand>();
@@ -216,7 +219,7 @@ public static partial class Scenes
         go.AddComponent<TController>();
         var view = go.AddComponent<TView>();
         go.AddComponent<ObjectSettings>().rotatable = name == "GroundCoffee" || name == "WaterPot" || name == "Milk";
-        go.AddComponent<Rigidbody>();
+        go.AddComponent<Rigidbody>().useGravity = false;
         go.AddComponent<AudioSource>().clip = Clip(name, 2);
         return view;
     }

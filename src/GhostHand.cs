@@ -85,8 +85,8 @@ public class GhostHand : EventDispatcher {
                 // position with the fingers opening.
                 if (GameObject.Find("HandControllerVR") != null & GameObject.Find("PepperBaseFullRightHand") != null)
                 {
-                    this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.position = GameObject.Find("PepperBaseFULLRightHand").GetComponent<Leap.Unity.RiggedHand>().palm.position;
-                    this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.rotation = GameObject.Find("PepperBaseFULLRightHand").GetComponent<Leap.Unity.RiggedHand>().palm.rotation;
+                    this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.position = GameObject.Find("PepperBaseFullRightHand").GetComponent<Leap.Unity.RiggedHand>().palm.position;
+                    this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.rotation = GameObject.Find("PepperBaseFullRightHand").GetComponent<Leap.Unity.RiggedHand>().palm.rotation;
                 }
                 else
                 {
@@ -102,7 +102,7 @@ public class GhostHand : EventDispatcher {
                     this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.position = GameObject.Find("PepperBaseCutRightHand").GetComponent<Leap.Unity.RiggedHand>().palm.position;
                     this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.rotation = GameObject.Find("PepperBaseCutRightHand").GetComponent<Leap.Unity.RiggedHand>().palm.rotation;
                 }
-                else if (GameObject.Find("LefttHandController") != null & GameObject.Find("PepperBaseCutLeftHand") != null)
+                else if (GameObject.Find("LeftHandController") != null & GameObject.Find("PepperBaseCutLeftHand") != null)
                 {
                     this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.position = GameObject.Find("PepperBaseCutLeftHand").GetComponent<Leap.Unity.RiggedHand>().palm.position;
                     this.gameObject.GetComponent<Leap.Unity.RiggedHand>().palm.rotation = GameObject.Find("PepperBaseCutLeftHand").GetComponent<Leap.Unity.RiggedHand>().palm.rotation;

@@ -42,6 +42,19 @@ public class Game
 
     public static Database Db { get { return Database._DatabaseInstance; } }
 
+    /// <summary>The Training scene started directly, run into step 'now' (earlier steps done) with the prompt level at 0 and a 10 s timer.</summary>
+    public static Game Training(int now, params string[] first)
+    {
+        var game = new Game("Training").Run("step 2").Run(first);
+        game.Log.Clear();
+        for (int i = 0; i <= 10; i++) Db._tMana[i].Task = false;
+        for (int i = 1; i < now; i++) Db._tMana[i].Comp = true;
+        Db.Now = now;
+        Db._tMana[now].Task = true;
+        Db.errorlessTime = 10;
+        return game.Run("step 2");
+    }
+
     /// <summary>From the start screen into the kitchen, then the menu's Reset Task: step 1 is active.</summary>
     public static Game Kitchen()
     {

@@ -6,17 +6,6 @@ public class TrainingTests
 {
     static float Flat(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, 0, a.z - b.z).magnitude; }
 
-    /// <summary>The Training scene, started directly, in step 'now' with the prompt level at 0.</summary>
-    static Game AtStep(int now)
-    {
-        var game = new Game("Training").Run("step 2");
-        game.Log.Clear();
-        for (int i = 0; i <= 10; i++) Game.Db._tMana[i].Task = false;
-        Game.Db.Now = now;
-        Game.Db._tMana[now].Task = true;
-        Game.Db.errorlessTime = 10;
-        return game.Run("step 2");
-    }
 
     [Fact]
     public void TheAvatarAppearsAndDetectorFindsIt()
@@ -55,7 +44,7 @@ public class TrainingTests
     [Fact]
     public void ANewStepResetsTheLevelAndGraspingItsItemRestartsTheTimer()
     {
-        var game = AtStep(3).Run("step 300");
+        var game = Game.Training(3).Run("step 300");
         Game.Db._grabbedName = "GroundCoffee";
         game.Run("step 400");
         Assert.Equal(0, Game.Db.ErrorLessState);
@@ -72,7 +61,7 @@ public class TrainingTests
     [Fact]
     public void StateMovesTheAvatarAndTheTarget()
     {
-        var game = AtStep(2);
+        var game = Game.Training(2);
         var animator = Game.Db._animator;
         Assert.Equal("VerbalPrompt1", Game.Db._AvatarState);
         Assert.True(animator.GetBool("Idle"));
@@ -113,7 +102,7 @@ public class TrainingTests
     [Fact]
     public void TheAvatarSaysAndVoicesThePrompt()
     {
-        var game = AtStep(1).Run("gui");
+        var game = Game.Training(1).Run("gui");
         var words = AvatarConfiguration._aConfigInstance._aConfig[1];
         Assert.Contains("label: " + words.VerbalPrompt1, game.Log);
         Assert.Single(game.Log, "Playing clip VerbalPrompt1");
@@ -137,7 +126,7 @@ public class TrainingTests
         Scenes.VREnabled = true;
         try
         {
-            AtStep(1);
+            Game.Training(1);
             Assert.True(Game.Find("Image").GetComponent<UnityEngine.UI.Image>().enabled);
             Assert.Equal(AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt1 + "\n", Game.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
         }
@@ -147,7 +136,7 @@ public class TrainingTests
     [Fact]
     public void TheLightFollowsTheAvatarBlinksAndTheRopeShowsWhilePulling()
     {
-        var game = AtStep(8);
+        var game = Game.Training(8);
         var light = Game.Find("spotLight").GetComponent<Light>();
         Assert.Equal(Game.Position("ALICE(Clone)") + new Vector3(0, 2.5f, 0), Game.Position("spotLight"));
         Assert.True(light.enabled);

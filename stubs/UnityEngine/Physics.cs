@@ -84,8 +84,8 @@ namespace UnityEngine
                 if (own == null) continue;
                 Vector3 step = body.velocity * Time.fixedDeltaTime;
                 body.transform.position += step;
-                Bounds moved = own.WorldBox();
-                if (all.Any(c => c.gameObject != body.gameObject && !c.isTrigger && boxes[c].Intersects(moved)))
+                Bounds moved = own.WorldBox(), swept = new Bounds { min = Vector3.Min(boxes[own].min, moved.min), max = Vector3.Max(boxes[own].max, moved.max) };
+                if (all.Any(c => c.gameObject != body.gameObject && !c.isTrigger && boxes[c].Intersects(swept)))
                 {
                     body.transform.position -= step;
                     body.velocity = Vector3.zero;
