@@ -82,6 +82,15 @@ public class GhostTests
     }
 
     [Fact]
+    public void TheDemonstrationTiltsThePouringItem()
+    {
+        var game = Game.Training(3, "hand R 1 8 -3", "step 2").Run("key W");
+        bool tilted = false;
+        for (int i = 0; i < 700 && !tilted; i++) tilted = game.Run("step") != null && Game.Find("Sub2GroundCoffee").transform.eulerAngles.z == 60f;
+        Assert.True(tilted);
+    }
+
+    [Fact]
     public void WithNoErrorTheBalloonStaysBetweenCameraAndAvatar()
     {
         Game.Training(2).Run("step");
