@@ -1,5 +1,5 @@
 // Stand-in for Unity's GameObject, Component, Behaviour and MonoBehaviour: components, activation,
-// lookups by name and tag, SendMessage, coroutines and Invoke (run by Player).
+// lookups by name and tag, SendMessage and coroutines (run by Player).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -23,11 +23,6 @@ namespace UnityEngine
             t.Reset(this);
             components.Add(t);
             if (!isAsset) Player.objects.Add(this);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type c in components) AddComponent(c);
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
@@ -63,8 +58,6 @@ namespace UnityEngine
         }
 
         public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
-        public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
-        public Component GetComponent(string type) { return components.FirstOrDefault(c => c.GetType().Name == type); }
         public T[] GetComponents<T>() { return components.OfType<T>().ToArray(); }
 
         public T GetComponentInChildren<T>(bool includeInactive = false) { return GetComponentsInChildren<T>(includeInactive).FirstOrDefault(); }
@@ -81,13 +74,6 @@ namespace UnityEngine
             if (!includeInactive && !t.gameObject.activeInHierarchy) return;
             found.AddRange(t.gameObject.components.OfType<T>());
             foreach (Transform child in t.children) Collect(child, includeInactive, found);
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = transform; t != null; t = t.parent)
-                if (t.gameObject.GetComponent<T>() is T c && c != null) return c;
-            return default(T);
         }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -143,12 +129,8 @@ namespace UnityEngine
 
         public bool CompareTag(string tag) { return owner.tag == tag; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
 
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
         {
@@ -196,27 +178,8 @@ namespace UnityEngine
             return co;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var m = Player.FindMessage(GetType(), methodName);
-            return StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-        }
-
-        public void StopCoroutine(Coroutine routine) { if (routine != null) routine.done = true; }
         public void StopCoroutine(IEnumerator routine) { foreach (Coroutine co in coroutines) if (co.Runs(routine)) co.done = true; }
         public void StopAllCoroutines() { foreach (Coroutine co in coroutines) co.done = true; }
-
-        public void Invoke(string methodName, float time) { Player.invokes.Add(new Player.Invocation(this, methodName, time, -1)); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate)
-        {
-            Player.invokes.Add(new Player.Invocation(this, methodName, time, repeatRate));
-        }
-
-        public void CancelInvoke() { Player.invokes.RemoveAll(i => i.target == this); }
-        public void CancelInvoke(string methodName) { Player.invokes.RemoveAll(i => i.target == this && i.method == methodName); }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     public sealed class Coroutine : YieldInstruction

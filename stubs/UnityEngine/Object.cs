@@ -41,8 +41,6 @@ namespace UnityEngine
 
         public static void Destroy(Object obj) { Player.Destroy(obj); }
 
-        public static void Destroy(Object obj, float t) { Player.Destroy(obj); }
-
         public static void DontDestroyOnLoad(Object target)
         {
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -58,13 +56,11 @@ namespace UnityEngine
             return null;
         }
 
-        public static Object Instantiate(Object original) { return Clone(original, null); }
-
-        public static T Instantiate<T>(T original) where T : Object { return (T)Clone(original, null); }
+        public static Object Instantiate(Object original) { return Clone(original); }
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
-            Object clone = Clone(original, null);
+            Object clone = Clone(original);
             Transform t = clone is GameObject g ? g.transform : ((Component)clone).transform;
             t.position = position;
             t.rotation = rotation;
@@ -76,14 +72,12 @@ namespace UnityEngine
             return (T)Instantiate((Object)original, position, rotation);
         }
 
-        public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Clone(original, parent); }
-
-        static Object Clone(Object original, Transform parent)
+        static Object Clone(Object original)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             GameObject source = original as GameObject ?? ((Component)original).gameObject;
             var map = new Dictionary<Object, Object>();
-            GameObject root = CloneTree(source, parent, map);
+            GameObject root = CloneTree(source, null, map);
             root.name = source.name + "(Clone)";
             foreach (Object copy in map.Values.ToList())
                 if (copy is Component c && !(c is Transform)) Remap(c, map);

@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public Collider collider { get; internal set; }
         public float distance { get; internal set; }
-        public Vector3 point { get; internal set; }
     }
 
     public static class Physics
@@ -152,7 +151,7 @@ namespace UnityEngine
                     far = Mathf.Min(far, Mathf.Max(t1, t2));
                     hit = near <= far;
                 }
-                if (hit) hits.Add(new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near });
+                if (hit) hits.Add(new RaycastHit { collider = c, distance = near });
             }
             return hits.ToArray();
         }

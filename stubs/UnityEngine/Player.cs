@@ -1,5 +1,5 @@
 // Stand-in for the Unity player loop, which the host drives: scene builders and loads, the frame
-// order (Start, FixedUpdate, physics messages, Update, coroutines, Invoke, LateUpdate, OnGUI, end of
+// order (Start, FixedUpdate, physics messages, Update, coroutines, LateUpdate, OnGUI, end of
 // frame), message lookup by name, destruction at the end of the frame, and the log.
 using System;
 using System.Collections.Generic;
@@ -12,7 +12,6 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Component> registered = new List<Component>();
-        internal static readonly List<Invocation> invokes = new List<Invocation>();
         static readonly List<Object> toDestroy = new List<Object>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static readonly Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
@@ -44,7 +43,7 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (GameObject go in Objects().Where(o => o.transform.parent == null).ToList()) DestroyNow(go);
-            objects.Clear(); registered.Clear(); invokes.Clear(); toDestroy.Clear(); prefabs.Clear();
+            objects.Clear(); registered.Clear(); toDestroy.Clear(); prefabs.Clear();
             pendingScene = null; QuitRequested = false; ActiveScene = "";
             Time.Reset(); Input.Reset(); GUI.Reset(); Resources.cache.Clear();
         }
@@ -134,7 +133,6 @@ namespace UnityEngine
             Physics.Simulate();
             Broadcast("Update");
             RunCoroutines(false);
-            RunInvokes();
             Broadcast("LateUpdate");
             GUI.BeginPass();
             Broadcast("OnGUI");
@@ -151,17 +149,6 @@ namespace UnityEngine
                 foreach (Coroutine co in mb.coroutines.ToList())
                     if (co.Ready(endOfFrame)) co.Resume();
                 mb.coroutines.RemoveAll(co => co.done);
-            }
-        }
-
-        static void RunInvokes()
-        {
-            foreach (Invocation i in invokes.ToList())
-            {
-                if (!i.target || Time.time < i.at - 1e-5f) continue;
-                if (i.repeat < 0) invokes.Remove(i);
-                else i.at += i.repeat;
-                if (i.target.Active) Send(i.target, i.method, null);
             }
         }
 
@@ -215,24 +202,7 @@ namespace UnityEngine
             if (c.awoken) Send(c, "OnDestroy", null);
             c.gameObject.components.Remove(c);
             registered.Remove(c);
-            invokes.RemoveAll(i => i.target == c);
             c.destroyed = true;
-        }
-
-        internal class Invocation
-        {
-            public readonly MonoBehaviour target;
-            public readonly string method;
-            public float at;
-            public readonly float repeat;
-
-            public Invocation(MonoBehaviour target, string method, float delay, float repeat)
-            {
-                this.target = target;
-                this.method = method;
-                at = Time.time + delay;
-                this.repeat = repeat;
-            }
         }
     }
 }

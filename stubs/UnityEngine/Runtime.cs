@@ -25,7 +25,6 @@ namespace UnityEngine
         public static void Press(KeyCode key) { next.Add(key); }
 
         public static bool GetKeyDown(KeyCode key) { Begin(); return down.Contains(key); }
-        public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
         public static bool GetMouseButtonDown(int button) { return false; }
         public static Vector3 mousePosition { get { return Vector3.zero; } }
 
