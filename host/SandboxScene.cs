@@ -8,8 +8,6 @@ using UnityEngine;
 
 public static partial class Scenes
 {
-    static readonly string[] GrabItems = { "Filter", "GroundCoffee", "WaterPot", "CoffeePot", "CubeSugar", "Milk" };
-
     static void Sandbox()
     {
         Kitchen();
@@ -18,7 +16,7 @@ public static partial class Scenes
         controller.AddComponent<GrabRight>();
         GrabRig(true);
         GrabRig(false);
-        foreach (string name in GrabItems)
+        foreach (string name in MovableItems)
         {
             GameObject item = Player.FindAny(name);
             item.tag = "KitchenStuff";

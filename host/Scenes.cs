@@ -9,6 +9,9 @@ public static partial class Scenes
     /// <summary>Database.VREnabled as the Start scene's inspector sets it: the host's --vr option.</summary>
     public static bool VREnabled;
 
+    /// <summary>The kitchen items a hand carries.</summary>
+    static readonly string[] MovableItems = { "Filter", "GroundCoffee", "WaterPot", "CoffeePot", "CubeSugar", "Milk" };
+
     public static void Register()
     {
         Player.RegisterScene("Start", Start);
@@ -52,8 +55,7 @@ public static partial class Scenes
     {
         new GameObject("Demo1").AddComponent<Demo1>();
         Kitchen();
-        foreach (string item in new[] { "Filter", "GroundCoffee", "WaterPot", "CoffeePot", "CubeSugar", "Milk" })
-            Player.FindAny(item).AddComponent<PositionSender>();
+        foreach (string item in MovableItems) Player.FindAny(item).AddComponent<PositionSender>();
         new GameObject("CallAvatar").AddComponent<CallAvatar>();
         var subCamera = new GameObject("Sub Camera");
         subCamera.transform.position = new Vector3(0.1387362f, 14.3639f, -10.70586f);
@@ -77,8 +79,7 @@ public static partial class Scenes
         arm.AddComponent<Sub2Hand>();
         for (int f = 0; f < 5; f++)
             for (int b = 0; b < 3; b++) new GameObject("Sub2R" + f + b).transform.SetParent(arm.transform);
-        foreach (string item in new[] { "CoffeePot", "Filter", "GroundCoffee", "Milk", "WaterPot", "CubeSugar" })
-            new GameObject("Sub2" + item).transform.SetParent(root.transform);
+        foreach (string item in MovableItems) new GameObject("Sub2" + item).transform.SetParent(root.transform);
 
         var ghost = new GameObject("GhostHand");
         var rigged = ghost.AddComponent<RiggedHand>();
