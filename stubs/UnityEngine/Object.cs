@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public virtual string name { get { return m_Name; } set { m_Name = value; } }
 
-        public int GetInstanceID() { return id; }
-
         static bool Alive(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
         public static bool operator ==(Object a, Object b)

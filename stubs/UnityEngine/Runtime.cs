@@ -73,7 +73,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Player.Output(message == null ? "Null" : message.ToString()); }
-        public static void LogWarning(object message) { Log(message); }
         public static void LogError(object message) { Log(message); }
         public static void LogException(Exception e) { Log(e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace?.Split('\n')[0].Trim()); }
     }
