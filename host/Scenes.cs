@@ -157,6 +157,7 @@ public static partial class Scenes
         var manager = taskManager.AddComponent<TaskManager>();
         manager.source = taskManager.AddComponent<AudioSource>();
         manager.On_sound = true;
+        manager.On_text = true;
         manager.style = new GUIStyle();
 
         var camera = Box("Main Camera", 0, 10, -12);

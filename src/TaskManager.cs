@@ -84,6 +84,11 @@ public class TaskManager : MonoBehaviour
     void OnGUI()
     {
         _Database.NowLine = TaskConfirm(_Database.Now);
+        if (On_text && _Database.on_inst)
+        {
+            TaskConfiguration.taskConfig row = _TaskConfig._tConfig[_Database.NowLine];
+            GUImake(row.TaskNum.ToString(), _Database._tMana[_Database.Now].Comp ? row.praise : row.Instruction);
+        }
         //タスクが始まった
         if (StartMenu.SFLAG != 0)
         {

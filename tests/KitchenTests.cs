@@ -101,7 +101,6 @@ public class KitchenTests
 
         game.Run("key M", "step", "click TrackIR on/off", "step", "click Text on/off", "step", "click Voice on/off", "step", "click Dialect : EN", "step");
         Assert.True(TrackIRCamera._TrackIRInstance.running);
-        Assert.True(Game.Db._TaskManager.On_text);
         Assert.False(Game.Db._TaskManager.On_sound);
         Assert.Equal("fr", Game.Db.language);
         Assert.Equal("Appuie sur le bouton bleu pour ouvrir la porte.", AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt2);
@@ -115,6 +114,22 @@ public class KitchenTests
 
         game.Run("click Main menu", "step");
         Assert.Equal("Start", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+    }
+
+    [Fact]
+    public void TheStepTextShowsTheInstructionThenThePraiseUntilTextIsTurnedOff()
+    {
+        var game = Game.Kitchen().Run("gui");
+        var row = TaskConfiguration._tConfigInstance._tConfig[1];
+        Assert.Contains("box: 1", game.Log);
+        Assert.Contains("label: " + row.Instruction, game.Log);
+        Game.Db._tMana[1].Comp = true;
+        game.Run("step", "gui");
+        Assert.Contains("label: " + row.praise, game.Log);
+
+        game.Log.Clear();
+        game.Run("key M", "step", "click Text on/off", "step 2", "gui");
+        Assert.DoesNotContain(game.Log, l => l.StartsWith("label: "));
     }
 
     [Fact]
