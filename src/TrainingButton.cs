@@ -127,7 +127,7 @@ public class TrainingButton : EventDispatcher
 					// Update through Pushed.
 					taskNum = 1;
 					Pushed = true;
-					appear = false;
+					appear = _Database.menuViewable = false;
 					_Database._agent.transform.position = new Vector3 (0, 6.46047f, 0);
 					_Database._CoffeeBean.position = new Vector3(-0.01f,0.287f,-0.53f);
 					// Zero scale hides the coffee bean until the task grows it again.
@@ -167,7 +167,7 @@ public class TrainingButton : EventDispatcher
 					_Database._GroundCoffee.rotation = Quaternion.Euler (rotation_right);
 					_Database._Milk.rotation = Quaternion.Euler (rotation_right);
 					_Database._WaterPot.rotation = Quaternion.Euler (rotation_right);
-					appear = false;
+					appear = _Database.menuViewable = false;
 				}
 				if (GUI.Button (new Rect (300, Screen.height - 100, 100, 50), "L", "Disabled")) {
 					_Database.handedness = 1;
@@ -179,7 +179,7 @@ public class TrainingButton : EventDispatcher
 					_Database._GroundCoffee.rotation = Quaternion.Euler (rotation_left);
 					_Database._Milk.rotation = Quaternion.Euler (rotation_left);
 					_Database._WaterPot.rotation = Quaternion.Euler (rotation_left);
-					appear = false;
+					appear = _Database.menuViewable = false;
 				}
 			} else {
 				if (GUI.Button (new Rect (200, Screen.height - 100, 100, 50), "R", "Disabled")) {
@@ -192,7 +192,7 @@ public class TrainingButton : EventDispatcher
 					_Database._GroundCoffee.rotation = Quaternion.Euler (rotation_right);
 					_Database._Milk.rotation = Quaternion.Euler (rotation_right);
 					_Database._WaterPot.rotation = Quaternion.Euler (rotation_right);
-					appear = false;
+					appear = _Database.menuViewable = false;
 				}
 				if (GUI.Button (new Rect (300, Screen.height - 100, 100, 50), "L", "Enabled")) {
 					_Database.handedness = 1;
@@ -204,7 +204,7 @@ public class TrainingButton : EventDispatcher
 					_Database._GroundCoffee.rotation = Quaternion.Euler (rotation_left);
 					_Database._Milk.rotation = Quaternion.Euler (rotation_left);
 					_Database._WaterPot.rotation = Quaternion.Euler (rotation_left);
-					appear = false;
+					appear = _Database.menuViewable = false;
 				}
 			}
 			GUI.Box (new Rect (200, Screen.height - 150, 200, 50), _Database.errorlessTime.ToString (), GUI.skin.GetStyle ("Button"));

@@ -42,6 +42,16 @@ public class TrainingTests
     }
 
     [Fact]
+    public void AfterResetTaskFromTheMenuThePromptsEscalateAgain()
+    {
+        var game = new Game("Training").Run("step 2", "key M", "step", "click Reset Task", "step 2");
+        Assert.Equal(1, Game.Db.Now);
+        Assert.Equal(0, Game.Db.ErrorLessState);
+        game.Run("step " + (Game.Db.errorlessTime * 60 + 10));
+        Assert.Equal(1, Game.Db.ErrorLessState);
+    }
+
+    [Fact]
     public void ANewStepResetsTheLevelAndGraspingItsItemRestartsTheTimer()
     {
         var game = Game.Training(3).Run("step 300");
