@@ -43,7 +43,7 @@ public class AvatarSounds : AvatarMaster{
       return _AvatarConfig._audioConfig[_Database.Line].PhysicalPrompt1;
     }
 
-    if(_Database._AvatarState == "PhysicalPrompt2"){
+    if(_Database._AvatarState == "PhysicalPrompt2" || _Database._AvatarState == "Pushing" || _Database._AvatarState == "Pulling" ){
       return _AvatarConfig._audioConfig[_Database.Line].PhysicalPrompt2;
     }
 

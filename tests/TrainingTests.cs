@@ -131,6 +131,23 @@ public class TrainingTests
     }
 
     [Fact]
+    public void PullingVoicesPhysicalPromptTwoAndShowsTheRopeUntilAutoCompletion()
+    {
+        var game = Game.Training(8);
+        Game.Db.ErrorLessState = 2;
+        game.Run("step 400");
+        Assert.DoesNotContain("Playing clip PhysicalPrompt2", game.Log);
+        Game.Db.ErrorLessState = 3;
+        game.Run("step 2");
+        Assert.Equal("Pulling", Game.Db._AvatarState);
+        Assert.Contains("Playing clip PhysicalPrompt2", game.Log);
+        Assert.NotNull(Game.Find("ROPE(Clone)"));
+        Game.Db.ErrorLessState = 4;
+        game.Run("step 2");
+        Assert.Null(Game.Find("ROPE(Clone)"));
+    }
+
+    [Fact]
     public void InVRTheSpeechBubbleShowsThePrompt()
     {
         Scenes.VREnabled = true;
@@ -144,7 +161,7 @@ public class TrainingTests
     }
 
     [Fact]
-    public void TheLightFollowsTheAvatarBlinksAndTheRopeShowsWhilePulling()
+    public void TheLightFollowsTheAvatarAndBlinks()
     {
         var game = Game.Training(8);
         var light = Game.Find("spotLight").GetComponent<Light>();
@@ -156,17 +173,8 @@ public class TrainingTests
         Assert.True(blinked);
         game.Run("key B", "step 30");
         Assert.True(light.enabled);
-
-        Game.Db.ErrorLessState = 2;
-        game.Run("step 400");
-        Assert.Null(Game.Find("ROPE(Clone)"));
-        Game.Db.ErrorLessState = 3;
-        game.Run("step 2");
-        Assert.Equal("Pulling", Game.Db._AvatarState);
-        Assert.NotNull(Game.Find("ROPE(Clone)"));
         Game.Db.ErrorLessState = 4;
         game.Run("step 2");
-        Assert.Null(Game.Find("ROPE(Clone)"));
         Assert.False(light.enabled);
 
         // CallAvatar, AvatarSounds and AvatarWords each inherit AvatarMaster.Update: a key press counts three times.
