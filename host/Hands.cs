@@ -1,6 +1,7 @@
 // The tracked hands: the host plays the Leap service's part. Each kitchen scene gets a hand rig a
-// side, shown while that hand is tracked and moved as the hand commands say; the Leap stand-in
-// reports the same hands to Controller.Frame().
+// side (in VR under HandControllerVR, the right model the full one), shown while that hand is
+// tracked and moved as the hand commands say; the Leap stand-in reports the same hands to
+// Controller.Frame().
 using System.Linq;
 using Leap.Unity;
 using UnityEngine;
@@ -9,12 +10,11 @@ public static class Hands
 {
     static readonly string[] Fingers = { "Thumb", "Index", "Middle", "Ring", "Pinky" };
 
-    /// <summary>The rig of one side: the models (hidden until tracked) under its hand controller.</summary>
-    public static GameObject Rig(bool left)
+    /// <summary>The rig of one side: the models (hidden until tracked) under the hand controller given.</summary>
+    public static GameObject Rig(bool left, GameObject controller)
     {
-        string s = left ? "L" : "R", side = left ? "Left" : "Right";
-        var controller = new GameObject(side + "HandController");
-        var model = new GameObject("PepperBaseCut" + side + "Hand");
+        string s = left ? "L" : "R";
+        var model = new GameObject(Model(left));
         model.transform.SetParent(controller.transform);
         var rigid = new GameObject("RigidRoundHand_" + s);
         rigid.transform.SetParent(controller.transform);
@@ -60,13 +60,16 @@ public static class Hands
 
     static GameObject Object(string name) { return Player.FindAny(name); }
 
+    /// <summary>The hand model's name: in VR the right hand is PepperBaseFullRightHand.</summary>
+    static string Model(bool left) { return "PepperBase" + (Scenes.VREnabled && !left ? "Full" : "Cut") + (left ? "Left" : "Right") + "Hand"; }
+
     static Leap.Hand Sensor(bool left) { return Leap.Controller.Tracked.FirstOrDefault(h => h.IsLeft == left); }
 
     /// <summary>hand R|L X Y Z: the hand appears at, or moves to, that point; hand R|L off: it is lost.</summary>
     public static bool Move(bool left, string where)
     {
-        string s = left ? "L" : "R", side = left ? "Left" : "Right";
-        GameObject model = Object("PepperBaseCut" + side + "Hand"), rigid = Object("RigidRoundHand_" + s);
+        string s = left ? "L" : "R";
+        GameObject model = Object(Model(left)), rigid = Object("RigidRoundHand_" + s);
         if (model == null) return false;
         if (where == "off")
         {
@@ -91,7 +94,7 @@ public static class Hands
         if (container == null) return false;
         Quaternion rotation = Quaternion.Euler(Parse(euler));
         container.transform.rotation = rotation;
-        Object("PepperBaseCut" + (left ? "Left" : "Right") + "Hand").transform.rotation = rotation;
+        Object(Model(left)).transform.rotation = rotation;
         return true;
     }
 

@@ -133,19 +133,24 @@ public static partial class Scenes
         new GameObject("HandData").AddComponent<HandData>();
         var desktop = new GameObject("DesktopConfiguration");
         var hands = desktop.AddComponent<HandGenerator>();
-        hands.rightHandController = Hands.Rig(false);
-        hands.leftHandController = Hands.Rig(true);
-        hands.rightHandController.transform.SetParent(desktop.transform);
-        hands.leftHandController.transform.SetParent(desktop.transform);
         var vr = new GameObject("VRConfiguration");
         var vrCamera = new GameObject("VRCamera") { tag = "MainCamera" };
         vrCamera.AddComponent<Camera>();
         vrCamera.transform.SetParent(vr.transform);
         var vrHands = new GameObject("HandControllerVR");
         vrHands.transform.SetParent(vr.transform);
-        var fullHand = new GameObject("PepperBaseFullRightHand");
-        fullHand.transform.SetParent(vrHands.transform);
-        fullHand.AddComponent<RiggedHand>().palm = fullHand.transform;
+        if (VREnabled)
+        {
+            Hands.Rig(false, vrHands);
+            Hands.Rig(true, vrHands);
+        }
+        else
+        {
+            hands.rightHandController = Hands.Rig(false, new GameObject("RightHandController"));
+            hands.leftHandController = Hands.Rig(true, new GameObject("LeftHandController"));
+            hands.rightHandController.transform.SetParent(desktop.transform);
+            hands.leftHandController.transform.SetParent(desktop.transform);
+        }
         var configuration = new GameObject("VirtualRealityConfiguration").AddComponent<virtualRealityConfiguration>();
         configuration.desktopConfiguration = desktop;
         configuration.vrConfiguration = vr;
