@@ -30,4 +30,21 @@ public class RigTests
         game.Run("step");
         Assert.True(Game.Find("RightHandController").activeSelf);
     }
+
+    [Fact]
+    public void InVRTheTrackedHandsDoTheStepsAndLeadTheGhostHand()
+    {
+        Scenes.VREnabled = true;
+        try
+        {
+            var game = Game.Training(1).Run("hand R -1.5 7 -0.6", "step 3", "hand R 5 9 -4", "step 300",
+                "hand R 2.5 6.3 3.5", "step 12", "grip R", "step 20", "hand R 0 7.5 2", "step 5", "open R", "step 20");
+            Assert.True(Game.Db._tMana[1].Comp && Game.Db._tMana[2].Comp);
+            game.Run("hand R 1 8 -3", "step 300");
+            Game.Db.ErrorLessState = 4;
+            game.Run("step 2");
+            Assert.True((Game.Position("palm_R") - Game.Position("GhostPalm")).magnitude < 0.1f);
+        }
+        finally { Scenes.VREnabled = false; }
+    }
 }
