@@ -23,6 +23,13 @@ public class TrainingTests
     }
 
     [Fact]
+    public void ResetTaskPutsTheAvatarWhereItStaysUntilItIsSentSomewhere()
+    {
+        new Game("Training").Run("step", "key M", "step", "click Reset Task", "step 120");
+        Assert.Equal(new Vector3(0, 6.46047f, 0), Game.Position("ALICE(Clone)"));
+    }
+
+    [Fact]
     public void PromptsEscalateWithTimeAndStartStepOneAfterTheWaitingRow()
     {
         var game = new Game("Training").Run("step 2");

@@ -1,7 +1,7 @@
 // Stand-in for Unity's built-in components that the scripts use: audio, animator, renderers and
 // materials, lights, cameras, particles, rigid bodies, the UI graphics, the NavMeshAgent, and the
 // VR settings. They keep their flags and values; AudioSource tells the host what it plays, and
-// NavMeshAgent walks straight to its destination.
+// NavMeshAgent walks straight to its destination once one is set.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -148,16 +148,20 @@ namespace UnityEngine.AI
     public class NavMeshAgent : Behaviour
     {
         public float speed = 3.5f;
-        public Vector3 destination;
         public bool isStopped;
+        Vector3 target;
+        bool hasPath;
 
-        public bool SetDestination(Vector3 target) { destination = target; isStopped = false; return true; }
+        /// <summary>Where the agent walks; it has no path, and stays where it is, until one is set.</summary>
+        public Vector3 destination { get { return target; } set { target = value; hasPath = true; } }
+
+        public void SetDestination(Vector3 target) { destination = target; isStopped = false; }
         public void Stop() { isStopped = true; }
         public void Resume() { isStopped = false; }
 
         void Update()
         {
-            if (!isStopped) transform.position = Vector3.MoveTowards(transform.position, destination, speed * Time.deltaTime);
+            if (hasPath && !isStopped) transform.position = Vector3.MoveTowards(transform.position, target, speed * Time.deltaTime);
         }
     }
 }
