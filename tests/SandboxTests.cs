@@ -95,7 +95,7 @@ public class SandboxTests
     }
 
     [Fact]
-    public void RaycastTestMeasuresFromTheArmToTheMilkAndKeepsTheLastArmWhenLost()
+    public void RaycastTestMeasuresFromTheArmToTheMilkAndKeepsTheLastArmWhenLostAndTheLastDistanceFromInsideTheMilk()
     {
         var game = new Game("Sandbox").Run("hand R 0.4 6.4 -4.7", "step");
         var test = Game.Find("RaycastTest").GetComponent<RaycastTest>();
@@ -104,6 +104,9 @@ public class SandboxTests
 
         game.Run("hand R off", "step");
         Assert.True(Near(new Vector3(0.4f, 6.4f, -5.7f), test.pos1));
+
+        game.Run("hand R 0.4 6.4 2.3", "step");
+        Assert.Equal(6.2f, test.distance_fixed, 4);
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stand-in for Unity's physics, plain: rigid bodies fall and stop at the first solid collider in
 // their way, box colliders with world boxes, trigger and collision messages for overlapping pairs
-// each frame, and RaycastAll against the same boxes.
+// each frame, and RaycastAll against the same boxes, missing the boxes the ray starts inside.
 using System.Collections.Generic;
 using System.Linq;
 
@@ -141,17 +141,18 @@ namespace UnityEngine
             {
                 Bounds b = c.WorldBox();
                 float near = 0f, far = maxDistance;
-                bool hit = true;
+                bool hit = true, inside = true;
                 for (int k = 0; k < 3 && hit; k++)
                 {
                     float o = ray.origin[k], d = ray.direction[k];
+                    inside &= o > b.min[k] && o < b.max[k];
                     if (Mathf.Abs(d) < 1e-9f) { hit = o >= b.min[k] && o <= b.max[k]; continue; }
                     float t1 = (b.min[k] - o) / d, t2 = (b.max[k] - o) / d;
                     near = Mathf.Max(near, Mathf.Min(t1, t2));
                     far = Mathf.Min(far, Mathf.Max(t1, t2));
                     hit = near <= far;
                 }
-                if (hit) hits.Add(new RaycastHit { collider = c, distance = near });
+                if (hit && !inside) hits.Add(new RaycastHit { collider = c, distance = near });
             }
             return hits.ToArray();
         }
