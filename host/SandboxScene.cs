@@ -1,9 +1,9 @@
 // The Sandbox scene: what the scripts that no other scene holds need. The kitchen, plus the
 // finger-distance grab (HandController with GrabLeft and GrabRight, the rigged hand clones with their
 // ThumbEND to PinkyEND tips, a target sphere a hand, a NAMECollider trigger an item), the
-// SandboxScript object with the Point it steps toward, and RaycastTest with RArm. The grab rig rides
-// on the kitchen's hand rig, so the hand commands drive it: each rigged clone is shown while its hand
-// is tracked and each tip sits on that hand's bone-3 finger tip.
+// SandboxScript object, and RaycastTest with RArm; Point and RArm sit on the right hand. The grab rig
+// rides on the kitchen's hand rig, so the hand commands drive it: each rigged clone is shown while its
+// hand is tracked and each tip sits on that hand's bone-3 finger tip.
 using UnityEngine;
 
 public static partial class Scenes
@@ -30,8 +30,7 @@ public static partial class Scenes
         }
 
         new GameObject("Sandbox").AddComponent<SandboxScript>().transform.position = new Vector3(0, 5, -6);
-        var point = new GameObject("Point") { tag = "Point" };
-        point.AddComponent<FollowHand>().hand = Player.FindAny("HandContainer_R").transform;
+        new GameObject("Point") { tag = "Point" }.transform.SetParent(Player.FindAny("HandContainer_R").transform, false);
 
         var arm = new GameObject("RArm");
         arm.transform.SetParent(Player.FindAny("HandContainer_R").transform, false);
@@ -63,15 +62,4 @@ public static partial class Scenes
         if (left) sphere.AddComponent<TargetSphereLeft>();
         else sphere.AddComponent<TargetSphereRight>();
     }
-}
-
-/// <summary>
-/// Keeps the Point where the right hand is, or was last seen, so it stays in the scene while the hand
-/// is lost. It moves in FixedUpdate, before any Update of the frame reads it.
-/// </summary>
-public class FollowHand : MonoBehaviour
-{
-    public Transform hand;
-
-    void FixedUpdate() { transform.position = hand.position; }
 }
