@@ -58,7 +58,7 @@ public static class Program
             case "find":
                 GameObject go = Player.FindAny(rest);
                 if (go == null) log.Print(rest + ": not found");
-                else log.Print(string.Format(CultureInfo.InvariantCulture, "{0}: active={1} position={2:F2} rotation={3:F2} scale={4:F2}",
+                else log.Print(string.Format(CultureInfo.InvariantCulture, "{0}: active={1} position={2} rotation={3} scale={4}",
                     rest, go.activeInHierarchy, go.transform.position, go.transform.eulerAngles, go.transform.localScale));
                 return true;
             case "hand":
