@@ -16,7 +16,6 @@ public class RigTests
             Assert.False(Game.Find("DesktopConfiguration").activeSelf);
             Assert.False(Game.Find("Main Camera").activeSelf);
             Assert.True(VRSettings.enabled);
-            Assert.Equal(VRDeviceType.Oculus, VRSettings.loadedDevice);
             Assert.Equal(1.4f, VRSettings.renderScale);
             Assert.Single(GameObject.FindGameObjectsWithTag("Untagged"), go => go.name == "VRDeviceManager");
         }

@@ -50,7 +50,6 @@ namespace UnityEngine
     {
         Material shared;
 
-        public bool enabled = true;
         public Material material
         {
             get { return shared ??= new Material { name = "Default-Material" }; }
@@ -75,15 +74,14 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
+        float fieldOfView = 60f;
         public Rect rect = new Rect(0, 0, 1, 1);
 
-        public static Camera main
+        // The main camera: the first active one tagged MainCamera, else the first active one.
+        public static Camera current
         {
-            get { return FindActive(c => c.CompareTag("MainCamera")) ?? FindActive(c => true); }
+            get { return FindActive(c => c.tag == "MainCamera") ?? FindActive(c => true); }
         }
-
-        public static Camera current { get { return main; } }
 
         static Camera FindActive(System.Func<Camera, bool> match)
         {
@@ -118,7 +116,7 @@ namespace UnityEngine
         public bool isPlaying { get { return playing; } }
     }
 
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+    public enum ForceMode { Acceleration }
 
     public class Rigidbody : Component
     {
@@ -126,9 +124,9 @@ namespace UnityEngine
         public bool isKinematic;
         public bool useGravity = true;
 
-        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        public void AddForce(Vector3 force, ForceMode mode)
         {
-            if (!isKinematic) velocity += force * (mode == ForceMode.Acceleration || mode == ForceMode.Force ? Time.fixedDeltaTime : 1f);
+            if (!isKinematic) velocity += force * Time.fixedDeltaTime;
         }
     }
 }
@@ -164,7 +162,7 @@ namespace UnityEngine.AI
 
 namespace UnityEngine.VR
 {
-    public enum VRDeviceType { None, Oculus }
+    public enum VRDeviceType { Oculus }
 
     public static class VRSettings
     {

@@ -36,7 +36,6 @@ namespace UnityEngine
 
         internal static void Label(string kind, string text) { if (!string.IsNullOrWhiteSpace(text)) pass.Add(kind + ": " + text.Trim()); }
 
-        public static void Label(Rect position, string text) { Label("label", text); }
         public static void Label(Rect position, string text, GUIStyle style) { Label("label", text); }
         public static void Box(Rect position, string text, GUIStyle style) { Label("box", text); }
         public static bool Button(Rect position, string text) { return Button(text); }
@@ -63,10 +62,9 @@ namespace UnityEngine
     public class GUIContent
     {
         public string text;
-        public Texture image;
 
         public GUIContent(string text) { this.text = text; }
-        public GUIContent(string text, Texture image) { this.text = text; this.image = image; }
+        public GUIContent(string text, Texture image) { this.text = text; }
     }
 
     public class GUIStyleState
@@ -77,7 +75,6 @@ namespace UnityEngine
 
     public class GUIStyle
     {
-        public string name = "";
         public int fontSize;
         public GUIStyleState normal = new GUIStyleState();
 
@@ -90,7 +87,7 @@ namespace UnityEngine
 
         public GUIStyle GetStyle(string styleName)
         {
-            if (!styles.TryGetValue(styleName, out GUIStyle style)) styles[styleName] = style = new GUIStyle { name = styleName };
+            if (!styles.TryGetValue(styleName, out GUIStyle style)) styles[styleName] = style = new GUIStyle();
             return style;
         }
     }

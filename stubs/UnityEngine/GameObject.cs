@@ -13,8 +13,6 @@ namespace UnityEngine
         internal bool keepOnLoad, isAsset;
         internal bool activeSelfValue = true;
 
-        public GameObject() : this("New Game Object") { }
-
         public GameObject(string name)
         {
             this.name = name;
@@ -26,7 +24,6 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return (Transform)components[0]; } }
-        public GameObject gameObject { get { return this; } }
         public string tag { get; set; } = "Untagged";
         public int layer { get; set; }
         public bool activeSelf { get { return activeSelfValue; } internal set { activeSelfValue = value; } }
@@ -43,8 +40,6 @@ namespace UnityEngine
             activeSelfValue = value;
             if (value) Player.Activate(this);
         }
-
-        public bool CompareTag(string tag) { return this.tag == tag; }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
@@ -76,16 +71,10 @@ namespace UnityEngine
             foreach (Transform child in t.children) Collect(child, includeInactive, found);
         }
 
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+        public void SendMessage(string methodName, SendMessageOptions options)
         {
-            bool received = false;
-            foreach (Component c in components.ToList())
-                received |= Player.Send(c, methodName, value);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+            foreach (Component c in components.ToList()) Player.Send(c, methodName, null);
         }
-
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
 
         public static GameObject Find(string name)
         {
@@ -99,8 +88,7 @@ namespace UnityEngine
             return null;
         }
 
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-        public static GameObject FindGameObjectWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
+        public static GameObject FindWithTag(string tag) { return FindGameObjectsWithTag(tag).FirstOrDefault(); }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)
         {
@@ -108,7 +96,7 @@ namespace UnityEngine
         }
     }
 
-    public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
+    public enum SendMessageOptions { DontRequireReceiver }
 
     public class Component : Object
     {
@@ -127,15 +115,7 @@ namespace UnityEngine
         public override string name { get { return owner.name; } set { owner.name = value; } }
         public string tag { get { return owner.tag; } set { owner.tag = value; } }
 
-        public bool CompareTag(string tag) { return owner.tag == tag; }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return owner.GetComponentInChildren<T>(includeInactive); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return owner.GetComponentsInChildren<T>(includeInactive); }
-
-        public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-        {
-            owner.SendMessage(methodName, value, options);
-        }
 
         internal virtual bool Active { get { return owner.activeInHierarchy; } }
     }
@@ -198,11 +178,9 @@ namespace UnityEngine
 
         internal bool Runs(IEnumerator routine) { return stack.Contains(routine); }
 
-        internal bool Ready(bool endOfFrame)
+        internal bool Ready()
         {
             if (done || !owner || !owner.gameObject.activeInHierarchy) return false;
-            if (waiting is WaitForEndOfFrame) return endOfFrame;
-            if (endOfFrame) return false;
             if (waiting is WaitForSeconds) return Time.time >= resumeAt - 1e-5f;
             if (waiting is Coroutine co) return co.done;
             return true;
@@ -233,6 +211,4 @@ namespace UnityEngine
         internal readonly float seconds;
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
-
-    public sealed class WaitForEndOfFrame : YieldInstruction { }
 }

@@ -132,22 +132,21 @@ namespace UnityEngine
             Broadcast("FixedUpdate");
             Physics.Simulate();
             Broadcast("Update");
-            RunCoroutines(false);
+            RunCoroutines();
             Broadcast("LateUpdate");
             GUI.BeginPass();
             Broadcast("OnGUI");
             GUI.EndPass();
-            RunCoroutines(true);
             EndOfFrame();
             Input.EndFrame();
         }
 
-        static void RunCoroutines(bool endOfFrame)
+        static void RunCoroutines()
         {
             foreach (MonoBehaviour mb in registered.OfType<MonoBehaviour>().ToList())
             {
                 foreach (Coroutine co in mb.coroutines.ToList())
-                    if (co.Ready(endOfFrame)) co.Resume();
+                    if (co.Ready()) co.Resume();
                 mb.coroutines.RemoveAll(co => co.done);
             }
         }

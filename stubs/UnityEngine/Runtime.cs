@@ -51,7 +51,7 @@ namespace UnityEngine
         public static int height { get { return 1080; } }
     }
 
-    public enum RuntimePlatform { OSXEditor, OSXPlayer, WindowsPlayer, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, LinuxPlayer }
+    public enum RuntimePlatform { OSXEditor, OSXWebPlayer, WindowsWebPlayer, WindowsEditor, LinuxPlayer }
 
     public static class Application
     {

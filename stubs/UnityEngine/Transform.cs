@@ -67,7 +67,7 @@ namespace UnityEngine
 
         public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 
-        public Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
+        Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
 
         public Vector3 forward { get { return rotation * Vector3.forward; } }
 
@@ -77,7 +77,7 @@ namespace UnityEngine
             return parentValue == null ? p : parentValue.TransformPoint(p);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 p = (parentValue == null ? point : parentValue.InverseTransformPoint(point)) - localPosition;
             p = Quaternion.Inverse(localRotation) * p;
