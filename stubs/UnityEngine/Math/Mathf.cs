@@ -1,4 +1,5 @@
-// Stand-in for Unity's Mathf: float math helpers; RoundToInt rounds halves to even, as Unity does.
+// Stand-in for Unity's Mathf: the float maths the scripts use; RoundToInt rounds a half to the even
+// neighbour, as Unity does.
 using System;
 
 namespace UnityEngine
@@ -7,8 +8,7 @@ namespace UnityEngine
     {
         public const float PI = (float)Math.PI;
         public const float Infinity = float.PositiveInfinity;
-        public const float Deg2Rad = PI * 2f / 360f;
-        public const float Rad2Deg = 1f / Deg2Rad;
+        public const float Deg2Rad = PI / 180f;
 
         public static float Abs(float f) => Math.Abs(f);
         public static float Min(float a, float b) => a < b ? a : b;

@@ -1,11 +1,16 @@
-// Stand-in for Unity's Quaternion: rotations with Unity's ZXY Euler convention (degrees) and dot-based ==.
+// Stand-in for Unity's Quaternion: rotations with Unity's Euler convention (degrees, about Z, then X,
+// then Y; eulerAngles read back in 0..360), RotateTowards that ends exactly on its target, and an
+// == that holds for nearly the same rotation.
 using System;
 
 namespace UnityEngine
 {
-    public struct Quaternion : IEquatable<Quaternion>
+    public struct Quaternion
     {
-        private const float kEpsilon = 0.000001f;
+        // Two rotations are equal under == when their dot product is at most this far below 1 (a turn
+        // of about a quarter of a degree); q and -q, though the same turn, are not.
+        const float SameDot = 2e-6f;
+
         public float x, y, z, w;
 
         public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
@@ -51,7 +56,6 @@ namespace UnityEngine
                 }
                 return new Vector3(Positive(ex), Positive(ey), Positive(ez));
             }
-            set { this = Euler(value); }
         }
 
         private static float Positive(double rad)
@@ -64,41 +68,20 @@ namespace UnityEngine
 
         public static Quaternion Inverse(Quaternion q) => new Quaternion(-q.x, -q.y, -q.z, q.w);
 
-        public static float Dot(Quaternion a, Quaternion b) => a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w;
-
-        public static float Angle(Quaternion a, Quaternion b)
-        {
-            float dot = Math.Min(Math.Abs(Dot(a, b)), 1f);
-            return dot > 1f - kEpsilon ? 0f : (float)Math.Acos(dot) * 2f * Mathf.Rad2Deg;
-        }
-
-        private static Quaternion SlerpUnclamped(Quaternion a, Quaternion b, float t)
-        {
-            double dot = (double)a.x * b.x + (double)a.y * b.y + (double)a.z * b.z + (double)a.w * b.w, sign = 1;
-            if (dot < 0) { dot = -dot; sign = -1; }
-            double wa, wb;
-            if (dot > 0.9995) { wa = 1 - t; wb = t; }
-            else
-            {
-                double th = Math.Acos(dot), s = Math.Sin(th);
-                wa = Math.Sin((1 - t) * th) / s;
-                wb = Math.Sin(t * th) / s;
-            }
-            wb *= sign;
-            double rx = wa * a.x + wb * b.x, ry = wa * a.y + wb * b.y, rz = wa * a.z + wb * b.z, rw = wa * a.w + wb * b.w;
-            double n = Math.Sqrt(rx * rx + ry * ry + rz * rz + rw * rw);
-            return n > 0 ? new Quaternion((float)(rx / n), (float)(ry / n), (float)(rz / n), (float)(rw / n)) : identity;
-        }
-
-        // Turns at most maxDegreesDelta towards to; returns to itself once it is within reach.
+        // Turns from toward to by at most maxDegreesDelta, the short way round, about the axis of the
+        // turn still to make; the step that would reach the target gives the target itself.
         public static Quaternion RotateTowards(Quaternion from, Quaternion to, float maxDegreesDelta)
         {
-            float angle = Angle(from, to);
-            if (angle == 0f || (maxDegreesDelta >= 0f && angle <= maxDegreesDelta)) return to;
-            return SlerpUnclamped(from, to, maxDegreesDelta / angle);
+            Quaternion turn = to * Inverse(from);
+            if (turn.w < 0f) turn = new Quaternion(-turn.x, -turn.y, -turn.z, -turn.w);
+            double sinHalf = Math.Sqrt((double)turn.x * turn.x + (double)turn.y * turn.y + (double)turn.z * turn.z);
+            double left = Math.Atan2(sinHalf, turn.w) * 360.0 / Math.PI;
+            if (from == to || sinHalf == 0 || left <= maxDegreesDelta) return to;
+            double half = maxDegreesDelta * Math.PI / 360.0, k = Math.Sin(half) / sinHalf;
+            Quaternion step = new Quaternion((float)(turn.x * k), (float)(turn.y * k), (float)(turn.z * k), (float)Math.Cos(half)) * from;
+            float length = (float)Math.Sqrt((double)step.x * step.x + (double)step.y * step.y + (double)step.z * step.z + (double)step.w * step.w);
+            return new Quaternion(step.x / length, step.y / length, step.z / length, step.w / length);
         }
-
-        public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 
         public static Quaternion LookRotation(Vector3 forward, Vector3 upwards)
         {
@@ -151,12 +134,12 @@ namespace UnityEngine
                 v.z + q.w * tz + (q.x * ty - q.y * tx));
         }
 
-        public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 1f - kEpsilon;
+        public static bool operator ==(Quaternion a, Quaternion b) => 1f - (a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w) <= SameDot;
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
-        public bool Equals(Quaternion o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z) && w.Equals(o.w);
-        public override bool Equals(object o) => o is Quaternion q && Equals(q);
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1);
+        // Equals is exact, unlike ==.
+        public override bool Equals(object o) => o is Quaternion q && x.Equals(q.x) && y.Equals(q.y) && z.Equals(q.z) && w.Equals(q.w);
+        public override int GetHashCode() => HashCode.Combine(x, y, z, w);
 
         public override string ToString() =>
             "(" + MathFormat.F(x, "F1") + ", " + MathFormat.F(y, "F1") + ", " + MathFormat.F(z, "F1") + ", " + MathFormat.F(w, "F1") + ")";

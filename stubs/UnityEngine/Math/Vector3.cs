@@ -1,12 +1,15 @@
-// Stand-in for Unity's Vector3: a 3D float vector with Unity's tolerant ==, MoveTowards and F1 ToString.
+// Stand-in for Unity's Vector3: a 3D float vector. The scripts rely on == holding for points that
+// are nearly the same, on MoveTowards landing exactly on its target, and on Unity's printed form.
 using System;
 using System.Globalization;
 
 namespace UnityEngine
 {
-    public struct Vector3 : IEquatable<Vector3>
+    public struct Vector3
     {
-        private const float kEpsilon = 1e-5f;
+        // Points closer than about 3e-5 (the square root of this) count as the same point.
+        const float SameSquared = 1e-9f;
+
         public float x, y, z;
 
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
@@ -17,42 +20,33 @@ namespace UnityEngine
         public static Vector3 down => new Vector3(0f, -1f, 0f);
         public static Vector3 right => new Vector3(1f, 0f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
-        public static Vector3 positiveInfinity => new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity);
-        public static Vector3 negativeInfinity => new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity);
+        public static Vector3 positiveInfinity => one * float.PositiveInfinity;
+        public static Vector3 negativeInfinity => one * float.NegativeInfinity;
 
-        public float this[int index]
+        // Axis 0, 1, 2 is x, y, z.
+        public float this[int axis]
         {
-            get
-            {
-                switch (index)
-                {
-                    case 0: return x;
-                    case 1: return y;
-                    case 2: return z;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-                }
-            }
+            get { return axis == 0 ? x : axis == 1 ? y : axis == 2 ? z : throw Axis(axis); }
             set
             {
-                switch (index)
-                {
-                    case 0: x = value; break;
-                    case 1: y = value; break;
-                    case 2: z = value; break;
-                    default: throw new IndexOutOfRangeException("Invalid Vector3 index!");
-                }
+                if (axis == 0) x = value;
+                else if (axis == 1) y = value;
+                else if (axis == 2) z = value;
+                else throw Axis(axis);
             }
         }
 
+        static IndexOutOfRangeException Axis(int axis) { return new IndexOutOfRangeException("a Vector3 has axes 0 to 2, not " + axis); }
+
         public float sqrMagnitude => x * x + y * y + z * z;
-        public float magnitude => (float)Math.Sqrt(x * x + y * y + z * z);
+        public float magnitude => (float)Math.Sqrt(sqrMagnitude);
 
         public Vector3 normalized
         {
             get
             {
-                float m = magnitude;
-                return m > kEpsilon ? this / m : zero;
+                float length = magnitude;
+                return length < 1e-6f ? zero : this / length;
             }
         }
 
@@ -62,34 +56,28 @@ namespace UnityEngine
         public static Vector3 Max(Vector3 a, Vector3 b) => new Vector3(Mathf.Max(a.x, b.x), Mathf.Max(a.y, b.y), Mathf.Max(a.z, b.z));
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
 
-        // Steps at most maxDistanceDelta towards target; returns target itself once it is within reach.
+        // A step of at most maxDistanceDelta from current toward target; the step that would reach
+        // or pass the target gives the target itself, so a mover ends exactly on it.
         public static Vector3 MoveTowards(Vector3 current, Vector3 target, float maxDistanceDelta)
         {
-            Vector3 d = target - current;
-            float sq = d.sqrMagnitude;
-            if (sq == 0f || (maxDistanceDelta >= 0f && sq <= maxDistanceDelta * maxDistanceDelta)) return target;
-            float dist = (float)Math.Sqrt(sq);
-            return new Vector3(current.x + d.x / dist * maxDistanceDelta,
-                               current.y + d.y / dist * maxDistanceDelta,
-                               current.z + d.z / dist * maxDistanceDelta);
+            Vector3 way = target - current;
+            float left = way.magnitude;
+            if (left == 0f || left <= maxDistanceDelta) return target;
+            return current + way * (maxDistanceDelta / left);
         }
 
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 a, float d) => new Vector3(a.x * d, a.y * d, a.z * d);
-        public static Vector3 operator *(float d, Vector3 a) => new Vector3(a.x * d, a.y * d, a.z * d);
+        public static Vector3 operator *(float d, Vector3 a) => a * d;
         public static Vector3 operator /(Vector3 a, float d) => new Vector3(a.x / d, a.y / d, a.z / d);
 
-        public static bool operator ==(Vector3 a, Vector3 b)
-        {
-            float dx = a.x - b.x, dy = a.y - b.y, dz = a.z - b.z;
-            return dx * dx + dy * dy + dz * dz < kEpsilon * kEpsilon;
-        }
+        public static bool operator ==(Vector3 a, Vector3 b) => (a - b).sqrMagnitude < SameSquared;
         public static bool operator !=(Vector3 a, Vector3 b) => !(a == b);
 
-        public bool Equals(Vector3 o) => x.Equals(o.x) && y.Equals(o.y) && z.Equals(o.z);
-        public override bool Equals(object o) => o is Vector3 v && Equals(v);
-        public override int GetHashCode() => x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2);
+        // Equals is exact, unlike ==.
+        public override bool Equals(object o) => o is Vector3 v && x.Equals(v.x) && y.Equals(v.y) && z.Equals(v.z);
+        public override int GetHashCode() => HashCode.Combine(x, y, z);
 
         public override string ToString() => ToString("F1");
         public string ToString(string format) =>

@@ -1,10 +1,5 @@
-// Stand-in for Unity's Vector4: a 4D float vector (the scripts only use it as a type).
+// Stand-in for Unity's Vector4 (the scripts only name it, as a return type).
 namespace UnityEngine
 {
-    public struct Vector4
-    {
-        public float x, y, z, w;
-
-        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
-    }
+    public struct Vector4 { }
 }
