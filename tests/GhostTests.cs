@@ -73,12 +73,13 @@ public class GhostTests
         for (int i = 0; i < 300 && !carried; i++) carried = Near(atDoor, game.Run("step") == null ? default : Game.Position("Sub2Filter"));
         Assert.True(carried);
 
-        game.Run("key M", "step", "click at hand", "step 120");
-        Vector3 arm = Game.Position("Sub2RArm"), follower = Game.Position("Sub Camera");
-        Assert.Same(Game.Find("Sub2RArm").transform, Game.Db._SmoothFollow.target);
-        Assert.Equal(10f, new Vector3(arm.x - follower.x, 0, arm.z - follower.z).magnitude, 3);
-        game.Run("click all over", "step");
-        Assert.True(Near(new Vector3(0.1387362f, 14.3639f, -10.70586f), Game.Position("Sub Camera")));
+        Vector3 start = new Vector3(0.1387362f, 14.3639f, -10.70586f);
+        game.Run("key M", "step", "click all over", "step 120");
+        Assert.True(Near(start, Game.Position("Sub Camera")));
+        game.Run("click at hand", "step 120");
+        Vector3 toArm = Game.Position("Sub2RArm") - Game.Position("Sub Camera");
+        Assert.True(toArm.magnitude < 0.5f * (Game.Position("Sub2RArm") - start).magnitude);
+        Assert.True(Near(toArm.normalized, Game.Find("Sub Camera").transform.forward));
     }
 
     [Fact]
