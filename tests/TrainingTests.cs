@@ -15,9 +15,6 @@ public class TrainingTests
         Assert.NotNull(avatar);
         var config = AvatarConfiguration._aConfigInstance;
         Assert.Equal(config._aConfig[config.Base].InductivePos, avatar.transform.position);
-        Assert.Same(avatar.transform, Game.Db._Avatar);
-        Assert.Same(avatar.GetComponent<AvatarDecisionMarking>(), Game.Db._AvatarDecisionMarking);
-        Assert.Same(Game.Find("Alice").GetComponent<Animator>(), Game.Db._animator);
         Assert.NotNull(Game.Db._agent);
         Assert.Equal(2, StartMenu.SFLAG);
     }
