@@ -79,7 +79,7 @@ public class GhostTests
         game.Run("click at hand", "step 120");
         Vector3 toArm = Game.Position("Sub2RArm") - Game.Position("Sub Camera");
         Assert.True(toArm.magnitude < 0.5f * (Game.Position("Sub2RArm") - start).magnitude);
-        Assert.True(Near(toArm.normalized, Game.Find("Sub Camera").transform.forward));
+        Assert.True(Near(toArm.normalized, Game.Find("Sub Camera").transform.rotation * Vector3.forward));
     }
 
     [Fact]

@@ -81,7 +81,7 @@ public class TrainingTests
         Assert.True(animator.GetBool("Idle"));
         var alice = Game.Find("Alice").transform;
         Vector3 camera = Game.Position("Main Camera");
-        Assert.True((alice.forward - new Vector3(camera.x - alice.position.x, 0, camera.z - alice.position.z).normalized).magnitude < 1e-3f);
+        Assert.True((alice.rotation * Vector3.forward - new Vector3(camera.x - alice.position.x, 0, camera.z - alice.position.z).normalized).magnitude < 1e-3f);
 
         Game.Db.ErrorLessState = 1;
         game.Run("step");
