@@ -20,13 +20,6 @@ public class TrainingTests
     }
 
     [Fact]
-    public void ResetTaskPutsTheAvatarWhereItStaysUntilItIsSentSomewhere()
-    {
-        new Game("Training").Run("step", "key M", "step", "click Reset Task", "step 120");
-        Assert.Equal(new Vector3(0, 6.46047f, 0), Game.Position("ALICE(Clone)"));
-    }
-
-    [Fact]
     public void PromptsEscalateWithTimeAndStartStepOneAfterTheWaitingRow()
     {
         var game = new Game("Training").Run("step 2");
@@ -46,12 +39,14 @@ public class TrainingTests
     }
 
     [Fact]
-    public void AfterResetTaskFromTheMenuThePromptsEscalateAgain()
+    public void AfterResetTaskFromTheMenuTheAvatarStaysWhereItIsPutAndThePromptsEscalateAgain()
     {
         var game = new Game("Training").Run("step 2", "key M", "step", "click Reset Task", "step 2");
         Assert.Equal(1, Game.Db.Now);
         Assert.Equal(0, Game.Db.ErrorLessState);
-        game.Run("step " + (Game.Db.errorlessTime * 60 + 10));
+        game.Run("step 120");
+        Assert.Equal(new Vector3(0, 6.46047f, 0), Game.Position("ALICE(Clone)"));
+        game.Run("step " + (Game.Db.errorlessTime * 60 - 110));
         Assert.Equal(1, Game.Db.ErrorLessState);
     }
 
@@ -140,6 +135,7 @@ public class TrainingTests
         var game = Game.Training(8);
         Game.Db.ErrorLessState = 2;
         game.Run("step 400");
+        Assert.Null(Game.Find("ROPE(Clone)"));
         Assert.DoesNotContain("Playing clip PhysicalPrompt2", game.Log);
         Game.Db.ErrorLessState = 3;
         game.Run("step 2");

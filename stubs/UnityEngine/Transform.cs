@@ -69,7 +69,6 @@ namespace UnityEngine
 
         Vector3 lossyScale { get { return parentValue == null ? localScale : Vector3.Scale(parentValue.lossyScale, localScale); } }
 
-
         public Vector3 TransformPoint(Vector3 point)
         {
             Vector3 p = localPosition + localRotation * Vector3.Scale(localScale, point);
