@@ -100,7 +100,7 @@ public static partial class Scenes
         }
         var ghostHand = ghost.AddComponent<GhostHand>();
         ghostHand.desktopConfiguration = Player.FindAny("DesktopConfiguration");
-        ghostHand.vrConfiguration = Player.FindAny("VRConfiguration");
+        ghostHand.vrConfiguration = Player.FindAny("HandControllerVR");
     }
 
     /// <summary>The avatar prefab: ALICE with the scripts that decide, move, speak and sound, and Alice, the model.</summary>

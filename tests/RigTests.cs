@@ -43,6 +43,8 @@ public class RigTests
             Game.Db.ErrorLessState = 4;
             game.Run("step 2");
             Assert.True((Game.Position("palm_R") - Game.Position("GhostPalm")).magnitude < 0.1f);
+            Assert.False(Game.Find("HandControllerVR").activeSelf);
+            Assert.True(Game.Find("VRCamera").activeInHierarchy);
         }
         finally { Scenes.VREnabled = false; }
     }
