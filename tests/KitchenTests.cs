@@ -143,19 +143,27 @@ public class KitchenTests
     [Fact]
     public void FrameLogHasTheHeaderThenARowAFrame()
     {
-        var game = Game.Kitchen();
-        string file = Directory.GetFiles(Application.dataPath, "Data_*.csv").Single();
-        int before = File.ReadAllLines(file).Length;
-        game.Run("step 3", "key B", "step", "step");
-        string[] lines = File.ReadAllLines(file);
-        string[] header = lines[0].Split(',').Select(h => h.Trim()).ToArray();
-        Assert.Equal("Time", header[0]);
-        Assert.Equal(before + 5, lines.Length);
-        string[][] rows = lines.Skip(1).Select(l => l.Split(',').Select(v => v.Trim()).ToArray()).ToArray();
-        Assert.All(rows, r => Assert.Equal(header.Length, r.Length));
-        int task = System.Array.IndexOf(header, "Task"), push = System.Array.IndexOf(header, "Push");
-        Assert.Equal("1", rows[^1][task]);
-        Assert.Equal(new[] { "True" }, rows.Where(r => r[push] == "True").Select(r => r[push]));
-        Assert.Equal("True", rows[^2][push]);
+        // on a machine whose culture writes a comma as the decimal separator
+        var culture = System.Globalization.CultureInfo.CurrentCulture;
+        System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+        try
+        {
+            var game = Game.Kitchen();
+            string file = Directory.GetFiles(Application.dataPath, "Data_*.csv").Single();
+            int before = File.ReadAllLines(file).Length;
+            game.Run("step 3", "key B", "step", "step");
+            string[] lines = File.ReadAllLines(file);
+            string[] header = lines[0].Split(',').Select(h => h.Trim()).ToArray();
+            Assert.Equal("Time", header[0]);
+            Assert.Equal(before + 5, lines.Length);
+            string[][] rows = lines.Skip(1).Select(l => l.Split(',').Select(v => v.Trim()).ToArray()).ToArray();
+            Assert.All(rows, r => Assert.Equal(header.Length, r.Length));
+            int task = System.Array.IndexOf(header, "Task"), push = System.Array.IndexOf(header, "Push");
+            Assert.Equal("1", rows[^1][task]);
+            Assert.Equal(new[] { "True" }, rows.Where(r => r[push] == "True").Select(r => r[push]));
+            Assert.Equal("True", rows[^2][push]);
+            Assert.Equal("0.016666668", rows[0][0]);
+        }
+        finally { System.Globalization.CultureInfo.CurrentCulture = culture; }
     }
 }
