@@ -264,13 +264,14 @@ public class DataImporter : MonoBehaviour
             {
                 // Jumps back to the loop start by assuming records have equal byte length, so the
                 // byte offset is file length times loopInCount / dataLength; the rest of the line
-                // it lands in is skipped.
+                // it lands in is skipped and counted, so the count stays on the record read next.
                 readCount = startCount;
                 long lenght = (long)dataFile.Length;
                 int seekPos = Mathf.RoundToInt(lenght * (loopInCount / dataLength));
                 dataFile.Seek(seekPos, SeekOrigin.Begin);
                 readData.DiscardBufferedData();
                 readData.ReadLine();
+                readCount++;
             }
         }
     }
@@ -312,13 +313,14 @@ public class DataImporter : MonoBehaviour
             Vector2 mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 
             // A click inside the slider, or a changed value, moves both the record count and the
-            // file position; the rest of the line the seek lands in is skipped.
+            // file position; the rest of the line the seek lands in is skipped and counted.
             if (sliderPos.Contains(mousePosition) && Input.GetMouseButtonDown(0))
             {
                 readCount = dataLength * seekbarRato;
                 dataFile.Seek(seekbarPosInt, SeekOrigin.Begin);
                 readData.DiscardBufferedData();
                 readData.ReadLine();
+                readCount++;
             }
             if (tmpValue != tmpSeekPos)
             {
@@ -326,6 +328,7 @@ public class DataImporter : MonoBehaviour
                 dataFile.Seek(seekbarPosInt, SeekOrigin.Begin);
                 readData.DiscardBufferedData();
                 readData.ReadLine();
+                readCount++;
             }
 
             float replayPosY = 200;

@@ -111,6 +111,9 @@ public class ReplayTests
 
         game.Run("slide 20000", "step", "step");
         Assert.Contains("label: 01 : 21", GUI.Drawn);
+        game.Run("slide 29000", "step", "step 3");
+        Assert.Contains("label: 01 : 58", GUI.Drawn);
+        Assert.Equal(1, Exceptions(game));
         game.Run("click 戻る", "step");
         Assert.Equal("Start", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
     }
