@@ -44,7 +44,7 @@ public class Browser : MonoBehaviour
         if (GUI.Button(new Rect(0, Screen.height - 50, 180, 50), string1))     // Open File Browser
         {
             // Opening the browser stops playback and sets the task number to 0; closing it resumes
-            // playback.
+            // playback, once a file has been chosen.
             if (browsing == false)
             {
                 browsing = true;
@@ -52,7 +52,7 @@ public class Browser : MonoBehaviour
                 data_importer_script.playing = false;
                 data_importer_script.taskNumber = 0;
             }
-            else
+            else if (data_importer_script.dataFile != null)
             {
                 browsing = false;
                 data_importer_script.browsing = false;
@@ -64,7 +64,7 @@ public class Browser : MonoBehaviour
         {
             string1 = "ブラウザを閉じる";
             // draw the file browser
-            if (fb.draw()) // true is returned when a file has been selected or the escape key was pressed
+            if (fb.draw() && fb.outputFile != null) // true is returned when a file has been selected or the escape key was pressed, which chooses none
             {
                 // read loop streamreader, get its length
                 StreamReader measureData = new StreamReader(fb.outputFile.OpenRead());

@@ -38,7 +38,8 @@ public class ReplayTests
         var game = new Game("Replay");
         Directory.CreateDirectory(Path.Combine(Application.dataPath, "logs"));
         File.Copy(Data(), Path.Combine(Application.dataPath, "logs", "replay.csv"));
-        game.Run("step", "click logs", "step", "step");
+        // closing the browser before a log is chosen leaves it open
+        game.Run("step", "click ブラウザを閉じる", "step", "click logs", "step", "step");
         Assert.Contains("button: replay.csv", GUI.Drawn);
         Assert.Contains("button: ブラウザを閉じる", GUI.Drawn);
         game.Run("click ..", "step", "step");
