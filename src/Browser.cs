@@ -76,6 +76,7 @@ public class Browser : MonoBehaviour
                     stringData = dataLine.Split(',');
                     dataLength++;
                 }
+                measureData.Close();
 
                 // Reset runs before the new length is set, and loopOutCount is set to the full
                 // length so the loop end covers the whole file.
@@ -83,7 +84,8 @@ public class Browser : MonoBehaviour
                 data_importer_script.dataLength = dataLength;
                 data_importer_script.loopOutCount = dataLength;
 
-                // separate Stream for Streamreader
+                // separate Stream for Streamreader; the last file's is closed
+                if (data_importer_script.readData != null) data_importer_script.readData.Close();
                 data_importer_script.dataFile = fb.outputFile.OpenRead();
                 data_importer_script.readData = new StreamReader(data_importer_script.dataFile);
 
