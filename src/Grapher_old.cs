@@ -46,6 +46,8 @@ public class Grapher_old : MonoBehaviour
     {
         resolution = (int)dataLength;
         lineRenderer.SetVertexCount(resolution);
+        // The end points below need two records; with fewer there is no line to draw.
+        if (resolution < 2) return;
 
         if (currentResolution != resolution)
         {
