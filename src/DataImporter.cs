@@ -1,6 +1,7 @@
 using UnityEngine;
 using System;
 using System.IO;
+using System.Globalization;
 using UnityEngine.SceneManagement;
 
 /// <summary>
@@ -148,7 +149,7 @@ public class DataImporter : MonoBehaviour
                     seekbarPos = seekbarSize * readRato;
                     dataLine = readData.ReadLine();
                     stringData = dataLine.Split(char.Parse(","));
-                    time = float.Parse(stringData[0]);
+                    time = float.Parse(stringData[0], CultureInfo.InvariantCulture);
                     // 125.6 s becomes minute 2 and second 6, shown as "02 : 06"; 59.7 s rounds to
                     // "01 : 00".
                     float minute = Mathf.RoundToInt(time) / 60;
@@ -213,7 +214,7 @@ public class DataImporter : MonoBehaviour
                     // stringData.
                     for (int i = 4; i < 184; i++)
                     {
-                        values[i] = float.Parse(stringData[i]);
+                        values[i] = float.Parse(stringData[i], CultureInfo.InvariantCulture);
                     }
 
 

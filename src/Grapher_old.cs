@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// Draws column 178 of the whole file as a line, one vertex per record.
@@ -89,7 +90,7 @@ public class Grapher_old : MonoBehaviour
             stringData = dataLine.Split(char.Parse(","));
 
             float x = i * distance;
-            float y = float.Parse(stringData[178]);
+            float y = float.Parse(stringData[178], CultureInfo.InvariantCulture);
 
             plotPos[i] = new Vector3(x, y, 1);
 
@@ -114,7 +115,7 @@ public class Grapher_old : MonoBehaviour
             stringData = dataLine.Split(char.Parse(","));
 
             float x = i * distance;
-            float y = float.Parse(stringData[178]);
+            float y = float.Parse(stringData[178], CultureInfo.InvariantCulture);
 
             points[i].position = new Vector3(-1 + x, (y * 0.5f), 0.1f);
             // Colour goes from blue at small values to red at large ones; y of 0 makes the blue
