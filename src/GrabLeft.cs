@@ -67,11 +67,13 @@ public class GrabLeft : GrabMaster
                     left_hand = hands[h];
                 }
             }
-            // Assumes Leap reports a left hand while the rigged hand exists; with none, left_hand
-            // stays null here.
-            confidence = left_hand.Confidence;
-            pinchStrength = left_hand.PinchStrength;
-            grabStrength = left_hand.GrabStrength;
+            // Leap may report no left hand while the rigged hand exists; the values then stay zero.
+            if (left_hand != null)
+            {
+                confidence = left_hand.Confidence;
+                pinchStrength = left_hand.PinchStrength;
+                grabStrength = left_hand.GrabStrength;
+            }
 
             // それぞれの指の先端のゲームオブジェクトはRiggedLeftHandに直接付けてあるのでゲームオブジェクトを採ってきて位置を確認する
             fingerPosition[0] = GameObject.Find("L_ThumbEND").transform.position;
@@ -127,7 +129,7 @@ public class GrabLeft : GrabMaster
             else
             {
 			// 何も掴んでないとき、つかんでいないことを確認できるもの（ヘルプ表示に「掴んだ ＝ Null」と書ければ何も掴んでない時を確認できる）
-                _Database._grabbedName = "Null";
+                if (GetComponent<GrabRight>().grabbedObject == null) _Database._grabbedName = "Null";
                 _Database._DataExporter.l_grabbed_object = null;
             }
         }

@@ -68,9 +68,12 @@ public class GrabRight : GrabMaster
                 }
             }
 			// 右手のいろんなしきい値
-            confidence = right_hand.Confidence;
-            pinchStrength = right_hand.PinchStrength;
-            grabStrength = right_hand.GrabStrength;
+            if (right_hand != null)
+            {
+                confidence = right_hand.Confidence;
+                pinchStrength = right_hand.PinchStrength;
+                grabStrength = right_hand.GrabStrength;
+            }
 
             // それぞれの指の先端のゲームオブジェクトはRiggedRightHandに直接付けてあるのでゲームオブジェクトを採ってきて位置を確認する
             fingerPosition[0] = GameObject.Find("R_ThumbEND").transform.position;
@@ -117,8 +120,9 @@ public class GrabRight : GrabMaster
 
             if (grabbedObject != null)
             {
-                // Both hands write _grabbedName, so the hand whose Update runs last sets its value
-                // for the frame.
+                // Both hands write _grabbedName; while both hold, the hand whose Update runs last
+                // sets its value for the frame, and an empty hand writes "Null" only if the other
+                // holds nothing.
                 grabbedObject.transform.position = followPosition;
 	
 				// 物を掴んだ時、どの物を掴んだか確認
@@ -129,7 +133,7 @@ public class GrabRight : GrabMaster
             else
             {
 				// 何も掴んでないとき、つかんでいないことを確認できるもの（ヘルプ表示に「掴んだ ＝ Null」と書ければ何も掴んでない時を確認できる）
-                _Database._grabbedName = "Null";
+                if (GetComponent<GrabLeft>().grabbedObject == null) _Database._grabbedName = "Null";
                 _Database._DataExporter.r_grabbed_object = null;
             }
         }

@@ -39,6 +39,17 @@ public class SandboxTests
     }
 
     [Fact]
+    public void TheRiggedHandsGrabWhileTheSensorReportsNoHand()
+    {
+        var game = new Game("Sandbox").Run("hand R 0.4 6.4 1.3", "hand L 3.5 7.3 0.5", "hand R off", "hand L off");
+        Game.Find("RigidRoundHand_R").SetActive(true);
+        Game.Find("RigidRoundHand_L").SetActive(true);
+        game.Run("step 2", "grip R", "grip L", "step");
+        Assert.Equal("Milk", Right.grabbedObject.name);
+        Assert.Equal("CubeSugar", Game.Find("HandController").GetComponent<GrabLeft>().grabbedObject.name);
+    }
+
+    [Fact]
     public void AnyFingerUnderItsOwnThresholdClosesTheHand()
     {
         var game = new Game("Sandbox").Run("hand R 0 9 -3", "step");
