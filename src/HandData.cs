@@ -85,7 +85,8 @@ public class HandData : MonoBehaviour{
 
         // This runs after the block above, so its result decides the left-hand values for the
         // frame.
-        if ((GameObject.Find("LeftHandController") != null) && GameObject.Find("PepperBaseCutLeftHand") != null) {
+        if (((GameObject.Find("LeftHandController") != null) || (GameObject.Find("HandControllerVR") != null))
+            && GameObject.Find("PepperBaseCutLeftHand") != null && GameObject.Find("RigidRoundHand_L") != null) {
             l_handPos = GameObject.Find("HandContainer_L").transform.position;
             l_handRot = GameObject.Find("HandContainer_L").transform.rotation;
 

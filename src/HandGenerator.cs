@@ -24,9 +24,9 @@ public class HandGenerator : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-        // Runs every frame, so deactivating the right controller elsewhere lasts only until the
-        // next Update.
-        rightHandController.SetActive(true);
+        // Runs every frame, so deactivating the controller of the user's handedness (1, here or
+        // in the Database, is left) elsewhere lasts only until the next Update.
+        (handedness == 1 || _Database.handedness == 1 ? leftHandController : rightHandController).SetActive(true);
 
     }
 

@@ -11,7 +11,8 @@ public class RigTests
         Scenes.VREnabled = true;
         try
         {
-            new Game().Run("step", "click Avatar OFF", "step 2");
+            new Game().Run("step", "click Avatar OFF", "step 2", "hand R 1 8 -3", "hand L 2 8 -3", "step");
+            Assert.Equal(new Vector3(2, 8, -3), HandData.l_handPos);
             Assert.True(Game.Find("VRConfiguration").activeSelf);
             Assert.False(Game.Find("DesktopConfiguration").activeSelf);
             Assert.False(Game.Find("Main Camera").activeSelf);
@@ -28,6 +29,10 @@ public class RigTests
         Game.Find("RightHandController").SetActive(false);
         game.Run("step");
         Assert.True(Game.Find("RightHandController").activeSelf);
+        Game.Db.handedness = 1;
+        Game.Find("LeftHandController").SetActive(false);
+        game.Run("step");
+        Assert.True(Game.Find("LeftHandController").activeSelf);
     }
 
     [Fact]
