@@ -193,7 +193,7 @@ public class LeftGrasp : LeftTargetObjectDetector {
 		}
 		else
 		{
-			graspedObject = null;
+			ReleaseObject();
 		}
 	}
 

@@ -125,7 +125,7 @@ public class ObjectSettings : HandData {
 			r_objectRot = Mathf.Clamp(r_rot + 60, 0, 90);
 
 			r_rotate = false;
-			if ( r_rot > -30 && r_eulerRot.y > 0.75)
+			if ( r_rot > -30 && r_eulerRot.y > 200)
 			{
 				r_rotate = true;
 			}

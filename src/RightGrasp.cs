@@ -170,7 +170,7 @@ public class RightGrasp : RightTargetObjectDetector {
 		}
 		else
 		{
-			graspedObject = null;
+			ReleaseObject();
 		}
 	}
 

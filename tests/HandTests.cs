@@ -59,6 +59,23 @@ public class HandTests
     }
 
     [Fact]
+    public void LosingTheLeftRigWhileItsModelLingersReleasesTheItemAndZeroesTheHand()
+    {
+        var game = Game.Kitchen();
+        Game.Db.Now = 2;
+        Game.Db._tMana[1].Task = false;
+        Game.Db._tMana[2].Task = true;
+        game.Run("hand L 2.5 6.3 3.5", "step 12", "grip L", "step 20");
+        Assert.Equal("Filter", Game.Db._grabbedName);
+        Game.Find("RigidRoundHand_L").SetActive(false);
+        game.Log.Clear();
+        game.Run("step");
+        Assert.Null(Game.Db._grabbedName);
+        Assert.Equal(Vector3.zero, HandData.l_handPos);
+        Assert.Empty(game.Log);
+    }
+
+    [Fact]
     public void TurningTheHandTiltsTheHeldItem()
     {
         var game = Game.Kitchen();
@@ -76,6 +93,10 @@ public class HandTests
         Assert.False(coffee.r_rotate);
         Assert.Equal(Vector3.zero, Game.Find("GroundCoffee").transform.eulerAngles);
         Assert.False(Game.Find("GroundCoffeeContent").GetComponent<ParticleSystem>().isPlaying);
+
+        game.Run("hand R 0 10.5 2.4", "turn R 0 90 0", "step 200");
+        Assert.False(coffee.r_rotate);
+        Assert.False(Game.Db._tMana[3].Comp);
     }
 
     [Fact]
