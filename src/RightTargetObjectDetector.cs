@@ -26,7 +26,7 @@ public class RightTargetObjectDetector : HandData {
 
 	void OnTriggerExit(Collider colliderInfo){
 		// If Target object and the object the hand leaves are identical, set target object as invalid
-		if (targetObject != null && colliderInfo.gameObject.name == targetObject.name) {
+		if (targetObject != null && colliderInfo.gameObject == targetObject) {
 			targetObject = null;
 		}
 

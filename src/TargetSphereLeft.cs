@@ -64,6 +64,7 @@ public class TargetSphereLeft : GrabMaster
             Vector3 objectPosition = targetObject.transform.position;
             Ray ray = new Ray(grab_position, (objectPosition - grab_position));
             RaycastHit[] raycastHits = Physics.RaycastAll(ray, Mathf.Infinity);
+            raycastDistance = Mathf.Infinity;
             for (int j = 0; j < raycastHits.Length; j++)
             {
                 // Matches by name, so items sharing a name are not told apart.
@@ -73,8 +74,7 @@ public class TargetSphereLeft : GrabMaster
                     target = raycastHits[j].collider.gameObject;
                 }
             }
-			// raycastDistance and target carry over from earlier items or frames when a ray hits
-			// nothing matching.
+			// A ray that hits nothing matching leaves raycastDistance infinite, so it never wins.
 			if (raycastDistance < nearestDistance)
             {
                 nearestObject = target;

@@ -83,6 +83,7 @@ public class TargetSphereRight : GrabMaster
             Ray ray = new Ray(grab_position, dir);                              //放つレイ determines向き・位置
 
             RaycastHit[] CastHit = Physics.RaycastAll(ray, Mathf.Infinity);
+            raycastDistance = Mathf.Infinity;
 
             // Matches by name, so two objects sharing a name can record each other's distance.
             for (int i = 0; i < CastHit.Length; i++)
@@ -94,8 +95,7 @@ public class TargetSphereRight : GrabMaster
                 }
             }
 
-            // raycastDistance and target keep the values from an earlier object when this ray hits
-            // no matching collider, so that earlier result can be compared again.
+            // A ray that hits no matching collider leaves raycastDistance infinite, so it never wins.
             if (raycastDistance < tmpDistance)
             {
                 nearestObject = target;
