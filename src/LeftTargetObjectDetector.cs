@@ -41,12 +41,12 @@ public class LeftTargetObjectDetector : HandData {
 
 
 	/// <summary>
-	/// Matches by name, so leaving any object with the same name also clears the target.
+	/// Clears the target only when the hand leaves that same object.
 	/// </summary>
 	void OnTriggerExit(Collider colliderInfo)
 	{
 		//離れたColliderと指定しているColliderが同じならリセット
-		if ( targetObject != null && colliderInfo.gameObject.name == targetObject.name )
+		if ( targetObject != null && colliderInfo.gameObject == targetObject )
 		{
 			targetObject = null;
 		}
