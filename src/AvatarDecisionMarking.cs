@@ -143,9 +143,9 @@ public class AvatarDecisionMarking : AvatarMaster
         {
             _Database._AvatarState = "PhysicalPrompt2";
             // Case4-1. 引く（接近していく場合）.
-            if (TaskFlag == 2)
+            if (TaskFlag == 1 || TaskFlag == 2)
             {
-                // TaskFlag 1 and 0 dispatch no event here and only set the state.
+                // The pulling handler acts only near the target, so a far avatar gives no prompt.
                 DispatchEvent(CustomEvent.AvatarPulling);
             }
             // Case4-2. 押す.

@@ -148,6 +148,18 @@ public class TrainingTests
     }
 
     [Fact]
+    public void OnAButtonStepTheAvatarPullsToo()
+    {
+        var game = Game.Training(1);
+        Game.Db.ErrorLessState = 2;
+        game.Run("step 400");
+        Game.Db.ErrorLessState = 3;
+        game.Run("step 2");
+        Assert.Equal("Pulling", Game.Db._AvatarState);
+        Assert.Null(Game.Find("ROPE(Clone)"));
+    }
+
+    [Fact]
     public void InVRTheSpeechBubbleShowsThePrompt()
     {
         Scenes.VREnabled = true;
