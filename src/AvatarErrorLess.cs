@@ -27,9 +27,10 @@ public class AvatarErrorLess : AvatarMaster {
 
     if (_Database._AvatarState == "Thanks")
     {
-        // Exact vector comparison; the avatar keeps walking until its position matches the center
-        // point within Unity's equality tolerance.
-        if (_Database._Alice.transform.position != new Vector3(0.0f, 4.883334f, 0.0f))//Centerposition
+        // The avatar keeps walking until it is within 0.3 of the center point on the ground plane,
+        // as AvatarMotionMarking counts a target as reached; its height is left to the floor.
+        Vector3 pos = _Database._Alice.transform.position;
+        if (new Vector3(pos.x, 0.0f, pos.z).magnitude >= 0.3f)//Centerposition
         {
             _Database._agent.Resume();
             _Database._agent.destination = _Database._Target.transform.position;

@@ -106,6 +106,9 @@ public class TrainingTests
         game.Run("step");
         Assert.Equal("Thanks", Game.Db._AvatarState);
         Assert.Equal(config._aConfig[Game.Db.Line].InductivePos, Game.Position("Target"));
+        game.Run("step 200");
+        Assert.True(Flat(Game.Position("ALICE(Clone)"), Vector3.zero) < 0.3f);
+        Assert.False(animator.GetBool("walk"));
     }
 
     [Fact]
