@@ -139,6 +139,8 @@ public class AvatarWords : AvatarMaster {
   }
 
   public IEnumerator wait(float timeToWait){
+    avatarSpeech.GetComponent<Image>().enabled = true;
+    GameObject.Find("Text").GetComponent<Text>().enabled = true;
     writeWords(_DecideAvatarWords());
      yield return new WaitForSeconds (timeToWait);
     avatarSpeech.GetComponent<Image>().enabled = false;

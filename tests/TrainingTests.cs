@@ -168,9 +168,12 @@ public class TrainingTests
         Scenes.VREnabled = true;
         try
         {
-            Game.Training(1);
+            var game = Game.Training(1);
             Assert.True(Game.Find("Image").GetComponent<UnityEngine.UI.Image>().enabled);
             Assert.Equal(AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt1 + "\n", Game.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+            game.Run("step 200");
+            Assert.True(Game.Find("Image").GetComponent<UnityEngine.UI.Image>().enabled);
+            Assert.True(Game.Find("Text").GetComponent<UnityEngine.UI.Text>().enabled);
         }
         finally { Scenes.VREnabled = false; }
     }
