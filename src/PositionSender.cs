@@ -37,9 +37,9 @@ public class PositionSender : EventDispatcher {
 	}
 
 	private void Update() {
-		// && binds tighter than ||, so a pushed training button recomputes the position every
-		// frame for every object carrying this script, whatever the target or stored value.
-		if (gameObject.name == _TaskConfig._tConfig [_Database.Now].TargetObj && _AvatarConfig._aConfig [_Database.Line].CollaborativePos == new Vector3 (0, 0, 0) || _Database._TrainingButton.Pushed) {
+		// Only the current task's target object writes the position: while none is stored yet, or
+		// while the training button's push is pending.
+		if (gameObject.name == _TaskConfig._tConfig [_Database.Now].TargetObj && (_AvatarConfig._aConfig [_Database.Line].CollaborativePos == new Vector3 (0, 0, 0) || _Database._TrainingButton.Pushed)) {
 			dir = new Vector3 (transform.position.x - _AvatarConfig._aConfig [_Database.Line].InductivePos.x, 0, transform.position.z - _AvatarConfig._aConfig [_Database.Line].InductivePos.z).normalized;
 			pos = transform.position + dir * _TaskConfig.radius [_Database.Now];
 			pos.y = _AvatarConfig.posy;
