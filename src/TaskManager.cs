@@ -90,7 +90,8 @@ public class TaskManager : MonoBehaviour
             GUImake(row.TaskNum.ToString(), _Database._tMana[_Database.Now].Comp ? row.praise : row.Instruction);
         }
         //タスクが始まった
-        if (StartMenu.SFLAG != 0)
+        // Unity calls OnGUI for several events a frame; the timers count once, on the repaint.
+        if (StartMenu.SFLAG != 0 && Event.current.type == EventType.Repaint)
         {
             if (_Database._tMana[_Database.Now].Task == true && _Database._tMana[_Database.Now].Comp == false)
             {
@@ -110,7 +111,7 @@ public class TaskManager : MonoBehaviour
             }
         }
 
-        if (_Database._tMana[_Database.Now].Comp == true)
+        if (_Database._tMana[_Database.Now].Comp == true && Event.current.type == EventType.Repaint)
         {
             _Database.ErrorFlag = 0;
             _Database._tMana[_Database.Now].TransTime += Time.deltaTime;

@@ -51,6 +51,16 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>The event an OnGUI pass handles. Unity makes several passes a frame (layout, input,
+    /// repaint); the stand-in makes one, the repaint.</summary>
+    public sealed class Event
+    {
+        public static Event current { get; } = new Event();
+        public EventType type { get { return EventType.Repaint; } }
+    }
+
+    public enum EventType { Repaint }
+
     public static class GUILayout
     {
         public static bool Button(GUIContent content) { return GUI.Button(content.text); }
