@@ -217,7 +217,10 @@ public class Database : MonoBehaviour {
 
 	//シーン遷移時の自身参照を削除するメソッド
 	private void _RemoveSingletonInstance(){
-		_DatabaseInstance = null;
+		// A refused second Database leaves the registered one in place.
+		if(_DatabaseInstance == this){
+			_DatabaseInstance = null;
+		}
 	}
 
 	private void Awake(){
@@ -400,8 +403,8 @@ public class Database : MonoBehaviour {
 
 	//インスタンスの参照を削除する
 	public void OnDestroy(){
-		// The static reference is cleared when this object is destroyed, so later lookups see null
-		// instead of a destroyed object.
+		// The static reference is cleared when the registered object is destroyed, so later lookups
+		// see null instead of a destroyed object.
 		_RemoveSingletonInstance();
 	}
 }

@@ -38,7 +38,11 @@ public class TaskConfiguration : MonoBehaviour
 
     private void _RemoveSingletonInstance()
     {
-        _tConfigInstance = null;
+        // A rejected second instance leaves the registered one in place.
+        if (_tConfigInstance == this)
+        {
+            _tConfigInstance = null;
+        }
     }
 
     private void _InputTaskConfig()
