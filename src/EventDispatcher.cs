@@ -30,9 +30,9 @@ public class EventDispatcher : MonoBehaviour {
 			if(listItem.instanceName == this.GetType().ToString() &&
 			   listItem.cEventName == eventName &&
 			   listItem.eHandler == eve) {
-				// Removing inside an ascending loop shifts the next item into index i, which is
-				// then skipped; that item stays registered until a later call.
+				// Removing shifts the next item into index i, so i steps back to check it too.
 				eventListContainer.Remove(listItem);
+				i--;
 			}
 		}
 	}
