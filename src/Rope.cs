@@ -58,6 +58,7 @@ public class Rope : AvatarMaster {
 			}
 		} else {
 			Destroy (ROPE);
+			rope = false;
 		}
 	}
 
