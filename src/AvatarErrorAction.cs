@@ -83,11 +83,11 @@ public class AvatarErrorAction : AvatarMaster {
     }
 
 
-    // A zero offset marks a fresh error; the offset is measured once so each step moves the
-    // balloon by the same share of it.
+    // A zero offset marks a fresh error; the offset is measured once so each of the 50 expansion
+    // steps moves the balloon by the same share of it, ending on the point.
     if(SetBalloonPos == new Vector3(0f,0f,0f)){
       SetBalloonPos = new Vector3 (4.2f, 14f, -1.4f) - _Database._Balloon.position; //8.41666 14.0833
-      SetWeight = 48;
+      SetWeight = 50;
     }
 
     Expansion = true;
