@@ -389,7 +389,7 @@ public class GhostHand : EventDispatcher {
         handAtTop = false;
         objectGrabbed = false;
         beingHandled = false;
-        StopCoroutine(HandleIt(0));
+        StopAllCoroutines();
     }
 
     /// <summary>
@@ -842,6 +842,7 @@ public class GhostHand : EventDispatcher {
             {
                 objectGrabbed = true;
                 beingHandled = false;
+                StopAllCoroutines();
                 target.GetComponent<ObjectSettings>().gravity = false;
                 target.GetComponent<BoxCollider>().enabled = false;
             }
