@@ -8,6 +8,7 @@ public class spotLight : AvatarMaster {
 
 	private Transform aliceTransform;
 	private bool isBlinking;
+	private string lastState;
 
 	void Start () {
 	}
@@ -30,10 +31,14 @@ public class spotLight : AvatarMaster {
 			turnOn ();
 		}
 
-		if (_Database._AvatarState == "Walking" || _Database._AvatarState == "AutoCompletion" || _Database._AvatarState == "Thanks") {
-			turnOff();
-		} else {
-			turnOn();
+		// The state switches the light when it changes, so the keys and the blinking hold between.
+		if (_Database._AvatarState != lastState) {
+			lastState = _Database._AvatarState;
+			if (_Database._AvatarState == "Walking" || _Database._AvatarState == "AutoCompletion" || _Database._AvatarState == "Thanks") {
+				turnOff();
+			} else {
+				turnOn();
+			}
 		}
 	}
 
