@@ -106,6 +106,9 @@ public class TrainingTests
         game.Run("step");
         Assert.Equal("Thanks", Game.Db._AvatarState);
         Assert.Equal(config._aConfig[Game.Db.Line].InductivePos, Game.Position("Target"));
+        game.Run("step 200");
+        Assert.True(Flat(Game.Position("ALICE(Clone)"), Vector3.zero) < 0.3f);
+        Assert.False(animator.GetBool("walk"));
     }
 
     [Fact]
@@ -148,14 +151,29 @@ public class TrainingTests
     }
 
     [Fact]
+    public void OnAButtonStepTheAvatarPullsToo()
+    {
+        var game = Game.Training(1);
+        Game.Db.ErrorLessState = 2;
+        game.Run("step 400");
+        Game.Db.ErrorLessState = 3;
+        game.Run("step 2");
+        Assert.Equal("Pulling", Game.Db._AvatarState);
+        Assert.Null(Game.Find("ROPE(Clone)"));
+    }
+
+    [Fact]
     public void InVRTheSpeechBubbleShowsThePrompt()
     {
         Scenes.VREnabled = true;
         try
         {
-            Game.Training(1);
+            var game = Game.Training(1);
             Assert.True(Game.Find("Image").GetComponent<UnityEngine.UI.Image>().enabled);
             Assert.Equal(AvatarConfiguration._aConfigInstance._aConfig[1].VerbalPrompt1 + "\n", Game.Find("Text").GetComponent<UnityEngine.UI.Text>().text);
+            game.Run("step 200");
+            Assert.True(Game.Find("Image").GetComponent<UnityEngine.UI.Image>().enabled);
+            Assert.True(Game.Find("Text").GetComponent<UnityEngine.UI.Text>().enabled);
         }
         finally { Scenes.VREnabled = false; }
     }
