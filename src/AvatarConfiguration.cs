@@ -71,7 +71,11 @@ public class AvatarConfiguration : MonoBehaviour
 
     private void _RemoveSingletonInstance()
     {
-        _aConfigInstance = null;
+        // A rejected second instance leaves the registered one in place.
+        if (_aConfigInstance == this)
+        {
+            _aConfigInstance = null;
+        }
     }
 
     // インスペクタからInputAvatarConfigクラスに入力された値の格納.
