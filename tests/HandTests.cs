@@ -5,6 +5,16 @@ public class HandTests
 {
     static bool Near(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-3f; }
 
+    /// <summary>The kitchen with step 'now' active in place of step 1.</summary>
+    static Game Kitchen(int now)
+    {
+        var game = Game.Kitchen();
+        Game.Db.Now = now;
+        Game.Db._tMana[1].Task = false;
+        Game.Db._tMana[now].Task = true;
+        return game;
+    }
+
     [Fact]
     public void HandDataFollowsTheTrackedHandAndIsZeroedWhenLost()
     {
@@ -33,10 +43,7 @@ public class HandTests
     [Fact]
     public void OnlyTheStepsItemIsGraspedAndItFollowsTheHandUntilOpened()
     {
-        var game = Game.Kitchen();
-        Game.Db.Now = 2;
-        Game.Db._tMana[1].Task = false;
-        Game.Db._tMana[2].Task = true;
+        var game = Kitchen(2);
         Vector3 milk = Game.Position("Milk");
         game.Run("hand L 0.4 6.4 1.3", "step 12", "grip L", "step 20");
         Assert.Null(Game.Db._grabbedName);
@@ -61,10 +68,7 @@ public class HandTests
     [Fact]
     public void LosingTheLeftRigWhileItsModelLingersReleasesTheItemAndZeroesTheHand()
     {
-        var game = Game.Kitchen();
-        Game.Db.Now = 2;
-        Game.Db._tMana[1].Task = false;
-        Game.Db._tMana[2].Task = true;
+        var game = Kitchen(2);
         game.Run("hand L 2.5 6.3 3.5", "step 12", "grip L", "step 20");
         Assert.Equal("Filter", Game.Db._grabbedName);
         Game.Find("RigidRoundHand_L").SetActive(false);
@@ -78,10 +82,7 @@ public class HandTests
     [Fact]
     public void TurningTheHandTiltsTheHeldItem()
     {
-        var game = Game.Kitchen();
-        Game.Db.Now = 3;
-        Game.Db._tMana[1].Task = false;
-        Game.Db._tMana[3].Task = true;
+        var game = Kitchen(3);
         game.Run("hand R 7.4 7.1 -0.8", "step 12", "grip R", "step 20", "turn R 0 270 0", "step 70");
         var coffee = Game.Find("GroundCoffee").GetComponent<ObjectSettings>();
         Assert.True(coffee.r_rotate);
