@@ -51,7 +51,7 @@ public class GrabLeft : GrabMaster
         pinchStrength = 0;
         grabStrength = 0;
 
-        // Tracking runs only while the rigged left hand clone exists in the scene.
+        // Tracking runs only while the rigged left hand clone exists; without it the hand lets go.
         if (GameObject.Find("RiggedLeftHandForVK(Clone)") != null)
         {
             Frame frame = controller.Frame();
@@ -133,6 +133,7 @@ public class GrabLeft : GrabMaster
                 _Database._DataExporter.l_grabbed_object = null;
             }
         }
+        else LetGo();
     }
 
     void GrabObject(Vector3 grabPosition)

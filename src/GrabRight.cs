@@ -51,7 +51,7 @@ public class GrabRight : GrabMaster
         pinchStrength = 0;
         grabStrength = 0;
 
-        // Tracking runs only while the rigged right hand clone exists in the scene.
+        // Tracking runs only while the rigged right hand clone exists; without it the hand lets go.
         if (GameObject.Find("RiggedRightHandForVK(Clone)") != null)
         {
             Frame frame = controller.Frame();
@@ -137,6 +137,7 @@ public class GrabRight : GrabMaster
                 _Database._DataExporter.r_grabbed_object = null;
             }
         }
+        else LetGo();
     }
 
     void GrabObject(Vector3 grabPosition)

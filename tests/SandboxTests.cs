@@ -27,6 +27,16 @@ public class SandboxTests
     }
 
     [Fact]
+    public void AHandLostWhileHoldingLetsGoSoTheOtherHandsEmptyGripWritesNull()
+    {
+        var game = new Game("Sandbox").Run("hand R 0.4 6.4 1.3", "step 2", "grip R", "step 2", "hand R 3 9 -3", "step 3", "hand R off", "step 30",
+            "hand L 3.5 7.3 0.5", "step 2", "grip L", "step 2", "hand L -2 8 -3", "step 3");
+        Assert.Equal("CubeSugar", Game.Db._grabbedName);
+        game.Run("open L", "step 3");
+        Assert.Equal("Null", Game.Db._grabbedName);
+    }
+
+    [Fact]
     public void ClosingBeforeTheItemsTriggerIsTouchedGrabsNothingUntilTheHandOpens()
     {
         var game = new Game("Sandbox").Run("hand R 0.4 6.4 -3", "step 2", "grip R", "step", "hand R 0.4 6.4 1.3", "step 3");
