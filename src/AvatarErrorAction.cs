@@ -116,13 +116,13 @@ public class AvatarErrorAction : AvatarMaster {
   }
 
   //Sub2のオブジェクトの有効,無効処理
-  void Sub2Objects(bool Bool){
-    _Database._Sub2CoffeePot.SetActive (Bool);
-    _Database._Sub2Filter.SetActive (Bool);
-    _Database._Sub2GroundCoffee.SetActive (Bool);
-    _Database._Sub2Milk.SetActive (Bool);
-    _Database._Sub2WaterPot.SetActive (Bool);
-    _Database._Sub2CubeSugar.SetActive (Bool);
+  void Sub2Objects(bool active){
+    _Database._Sub2CoffeePot.SetActive (active);
+    _Database._Sub2Filter.SetActive (active);
+    _Database._Sub2GroundCoffee.SetActive (active);
+    _Database._Sub2Milk.SetActive (active);
+    _Database._Sub2WaterPot.SetActive (active);
+    _Database._Sub2CubeSugar.SetActive (active);
   }
 
   void Update(){
