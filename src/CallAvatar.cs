@@ -8,8 +8,8 @@ public class CallAvatar : AvatarMaster {
         base.Awake();
     }
 	void Start () {
-    GameObject _obj = (GameObject)Instantiate(Resources.Load("ALICE"));
+    GameObject alice = (GameObject)Instantiate(Resources.Load("ALICE"));
     // Spawns the avatar at the inductive position of the Base line.
-    _obj.transform.position = new Vector3(_AvatarConfig._aConfig[_AvatarConfig.Base].InductivePos.x, _AvatarConfig._aConfig[_AvatarConfig.Base].InductivePos.y, _AvatarConfig._aConfig[_AvatarConfig.Base].InductivePos.z);
+    alice.transform.position = new Vector3(_AvatarConfig._aConfig[_AvatarConfig.Base].InductivePos.x, _AvatarConfig._aConfig[_AvatarConfig.Base].InductivePos.y, _AvatarConfig._aConfig[_AvatarConfig.Base].InductivePos.z);
 	}
 }
