@@ -40,17 +40,17 @@ public class TaskManager : MonoBehaviour
     /// </summary>
     private int TaskConfirm(int now)
     {
-        int num = 0;
+        int line = 0;
 
         for (int i = 0; i < _TaskConfig.MAXLINE; i++)
         {
             if (_TaskConfig._tConfig[i].TaskNum == now)
             {
-                num = i;
+                line = i;
                 break;
             }
         }
-        return num;
+        return line;
     }
 
     public void playSound(string clipName)
