@@ -111,8 +111,8 @@ public class CoffeePotView : ReactionView
             _ObjectSettings.rotatable = false;
         }
 
-        // During step Changer[7] the pot cannot be grabbed. Line 282 also pins it 0.5 above the
-        // maker every frame.
+        // During step Changer[7] the pot cannot be grabbed. The last block of Update also pins it 0.5
+        // above the maker every frame.
         if (_Database._tMana[_TaskConfig.Changer[7]].Task == true)
         {
             _ObjectSettings.movable = false;
