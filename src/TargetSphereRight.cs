@@ -69,7 +69,7 @@ public class TargetSphereRight : GrabMaster
     /// </summary>
     GameObject SerchNearestObject(Vector3 grab_position)
     {
-        float tmpDistance = Mathf.Infinity;//「∞」を示すInfinity 
+        float nearestDistance = Mathf.Infinity;//「∞」を示すInfinity 
 
         GameObject[] objectList = GameObject.FindGameObjectsWithTag("KitchenStuff");
 
@@ -96,10 +96,10 @@ public class TargetSphereRight : GrabMaster
             }
 
             // A ray that hits no matching collider leaves raycastDistance infinite, so it never wins.
-            if (raycastDistance < tmpDistance)
+            if (raycastDistance < nearestDistance)
             {
                 nearestObject = target;
-                tmpDistance = raycastDistance;
+                nearestDistance = raycastDistance;
             }
         }
 
