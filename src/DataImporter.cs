@@ -267,7 +267,7 @@ public class DataImporter : MonoBehaviour
                 // byte offset is file length times loopInCount / dataLength; the rest of the line
                 // it lands in is skipped and counted, so the count stays on the record read next.
                 readCount = startCount;
-                long lenght = (long)dataFile.Length;
+                long lenght = dataFile.Length;
                 int seekPos = Mathf.RoundToInt(lenght * (loopInCount / dataLength));
                 dataFile.Seek(seekPos, SeekOrigin.Begin);
                 readData.DiscardBufferedData();
