@@ -298,7 +298,7 @@ public class DataImporter : MonoBehaviour
 
             GUI.Label(new Rect((Screen.width / 2) - 360 + seekbarPos, Screen.height - 175, seekbarSize, 30), "▼", style1);
 
-            float tmpSeekPos = seekPos;
+            float previousSeekPos = seekPos;
             Rect sliderPos = new Rect((Screen.width / 2) - 350, Screen.height - 150, seekbarSize, 30);
             // The slider works in bytes of the file, while readCount works in records; seekbarRato
             // converts between them on the same equal-length assumption.
@@ -308,7 +308,6 @@ public class DataImporter : MonoBehaviour
 
             seekbarRato = seekPos / seakbarMaxPos;
 
-            float tmpValue = seekPos;
             int seekbarPosInt = Mathf.RoundToInt(seekPos);
 
             Vector2 mousePosition = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
@@ -323,7 +322,7 @@ public class DataImporter : MonoBehaviour
                 readData.ReadLine();
                 readCount++;
             }
-            if (tmpValue != tmpSeekPos)
+            if (seekPos != previousSeekPos)
             {
                 readCount = dataLength * seekbarRato;
                 dataFile.Seek(seekbarPosInt, SeekOrigin.Begin);
