@@ -53,19 +53,6 @@ public class AvatarMotionMarking : AvatarMaster {
 
   }
 
-  // The listener list is static: the handlers leave it with this avatar.
-  void OnDestroy ()
-  {
-      if (Get) {
-          _Database._AvatarDecisionMarking.RemoveEventListener(CustomEvent.AvatarIdle, AvatarIdle);
-          _Database._AvatarDecisionMarking.RemoveEventListener(CustomEvent.AvatarWalk, AvatarWalk);
-          _Database._AvatarDecisionMarking.RemoveEventListener(CustomEvent.AvatarAppeal, AvatarAppeal);
-          _Database._AvatarDecisionMarking.RemoveEventListener(CustomEvent.AvatarPulling, AvatarPulling);
-          _Database._AvatarDecisionMarking.RemoveEventListener(CustomEvent.AvatarNotReach, AvatarNotReach);
-          _Database._AvatarDecisionMarking.RemoveEventListener(CustomEvent.AvatarPushing, AvatarPushing);
-      }
-  }
-
 
     // call when dispatch event AvatarIdle
     void AvatarIdle (System.Object sender, System.EventArgs e) {

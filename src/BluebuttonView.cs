@@ -32,17 +32,6 @@ public class BluebuttonView : ReactionView
         FOpenedPosition = new Vector3(FStartPosition.x+2.4f, FStartPosition.y, FStartPosition.z);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.OPEN_filterdoor, OPEN_filterdoor);
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.CLOSE_filterdoor, CLOSE_filterdoor);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.OPEN_filterdoor, OPEN_filterdoor);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.CLOSE_filterdoor, CLOSE_filterdoor);
-        _Database._BlueButtonCtr.RemoveEventListener(CustomEvent.OPEN_filterdoor, OPEN_filterdoor);
-        _Database._BlueButtonCtr.RemoveEventListener(CustomEvent.CLOSE_filterdoor, CLOSE_filterdoor);
-    }
-
     // Update is called once per frame
     void Update()
     {

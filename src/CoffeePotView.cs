@@ -43,17 +43,6 @@ public class CoffeePotView : ReactionView
         _Database._CoffeePotCtr.AddEventListener(CustomEvent.POUR_coffee, POUR_coffee);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.SET_pot, SET_pot);
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.POUR_coffee, POUR_coffee);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.SET_pot, SET_pot);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.POUR_coffee, POUR_coffee);
-        _Database._CoffeePotCtr.RemoveEventListener(CustomEvent.SET_pot, SET_pot);
-        _Database._CoffeePotCtr.RemoveEventListener(CustomEvent.POUR_coffee, POUR_coffee);
-    }
-
     // Update is called once per frame
     void Update()
     {

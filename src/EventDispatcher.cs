@@ -37,6 +37,13 @@ public class EventDispatcher : MonoBehaviour {
 		}
 	}
 
+	// The list is static: a listener's handlers leave it when the listener is destroyed.
+	protected void OnDestroy() {
+		for(int i = eventListContainer.Count - 1; i >= 0; i--) {
+			if(((EventList) eventListContainer[i]).eHandler.Target == this) eventListContainer.RemoveAt(i);
+		}
+	}
+
 	/// <summary>
 	/// Calls every handler registered under this type and event name, in the order they were added.
 	/// </summary>

@@ -30,14 +30,6 @@ public class FilterView : ReactionView
         _Database._FilterCtr.AddEventListener(CustomEvent.SET_filter, SET_filter);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.SET_filter, SET_filter);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.SET_filter, SET_filter);
-        _Database._FilterCtr.RemoveEventListener(CustomEvent.SET_filter, SET_filter);
-    }
-
     // Update is called once per frame
     void Update()
     {

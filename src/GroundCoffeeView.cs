@@ -35,14 +35,6 @@ public class GroundCoffeeView : ReactionView
         _Database._TrainingButton.AddEventListener(CustomEvent.POUR_powder, POUR_powder);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._GroundCoffeeCtr.RemoveEventListener(CustomEvent.POUR_powder, POUR_powder);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.POUR_powder, POUR_powder);
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.POUR_powder, POUR_powder);
-    }
-
     // Update is called once per frame
     void Update()
     {

@@ -45,14 +45,6 @@ public class MilkView : ReactionView
         blue = _Database._CupContent.GetComponent<Renderer>().material.color.b;
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._MilkCtr.RemoveEventListener(CustomEvent.POUR_milk, POUR_milk);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.POUR_milk, POUR_milk);
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.POUR_milk, POUR_milk);
-    }
-
     // Update is called once per frame
     void Update()
     {

@@ -30,13 +30,6 @@ public class ReactionView : EventDispatcher
         _Database._TrainingButton.AddEventListener(CustomEvent.Reset, Reset);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.Reset, Reset);
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.Reset, Reset);
-    }
-
     ///
     /// リセットイベント
     /// ボタンでも，トレーニングでもリセットできるようにする

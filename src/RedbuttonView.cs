@@ -18,14 +18,6 @@ public class RedbuttonView : ReactionView
         _Database._RedButtonCtr.AddEventListener(CustomEvent.MAKE_coffee, MAKE_coffee);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.MAKE_coffee, MAKE_coffee);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.MAKE_coffee, MAKE_coffee);
-        _Database._RedButtonCtr.RemoveEventListener(CustomEvent.MAKE_coffee, MAKE_coffee);
-    }
-
     /// <summary>
     /// Completes step Changer[7] and starts the maker's sound only if it is not already playing.
     /// The object named "CoffeeMaker" is looked up on every call.

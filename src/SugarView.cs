@@ -37,14 +37,6 @@ public class SugarView : ReactionView
         _Database._SugarCtr.AddEventListener(CustomEvent.PUT_suger, PUT_suger);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.PUT_suger, PUT_suger);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.PUT_suger, PUT_suger);
-        _Database._SugarCtr.RemoveEventListener(CustomEvent.PUT_suger, PUT_suger);
-    }
-
     // Update is called once per frame
     void Update()
     {

@@ -32,14 +32,6 @@ public class WaterPotView : ReactionView
         _Database._TrainingButton.AddEventListener(CustomEvent.POUR_water, POUR_water);
     }
 
-    // The listener list is static: the handlers leave it with this view.
-    void OnDestroy()
-    {
-        _Database._WaterPotCtr.RemoveEventListener(CustomEvent.POUR_water, POUR_water);
-        _Database._ReactionCtr.RemoveEventListener(CustomEvent.POUR_water, POUR_water);
-        _Database._TrainingButton.RemoveEventListener(CustomEvent.POUR_water, POUR_water);
-    }
-
     // Update is called once per frame
     void Update()
     {
